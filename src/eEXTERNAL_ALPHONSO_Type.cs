@@ -1,0 +1,6 @@
+public enum eEXTERNAL_ALPHONSO_Type
+{
+    Without_Alphonso = 0,
+
+    With_Alphonso
+}

@@ -1,0 +1,6 @@
+public enum eEXTERNAL_BackGround_FullAds
+{
+    Activate = 0,
+
+    Deactivate
+}

@@ -1,0 +1,7 @@
+public enum eFadeConditions
+{
+	NoFade = 0,
+	FadeInOnly,
+	FadeOutOnly,
+	FadeInAndOut
+}
