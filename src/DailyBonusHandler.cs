@@ -367,7 +367,7 @@ public class DailyBonusHandler : TimedBonusHandler
         // Only when the home screen is loaded does it refresh its bonus indicator.
         if (GameObject.Find("HomeScreen") != null)
         {
-            GameObject.Find("HomeScreen").GetComponent<HomeScreenGUIItemManager>().CheckDailyBonusStatus();
+            GameObject.Find("HomeScreen").GetComponent<HomeScrenGUIItemsManager>().CheckDailyBonusStatus();
         }
     }
 

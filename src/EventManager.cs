@@ -109,7 +109,7 @@ public class EventManager : MonoBehaviour
 	/// <summary>
 	/// The write path returns string.Empty, so an empty result does not mean the key is empty.
 	/// </summary>
-	public string DataStorage(string key, string data, bool isFromDevice)
+	public string DataStorage(string key, string data, bool isFromDevice = false)
 	{
 		if (isFromDevice)
 		{

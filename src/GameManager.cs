@@ -178,7 +178,7 @@ public class GameManager : MonoBehaviour {
 
 	public BallSelctionGUIItemManager _CurrentBallSelectionPage;
 	
-	public shop _shop;
+	public ShopGUIItemsManager _shop;
 
 	/// <summary>
 	/// Time left(Out time-Current time)

@@ -219,12 +219,12 @@ public class GameOverGUIItemsManager : GUIItemsManager {
 				}
 
 
-				// The winner's name goes first. The scores always go in player 0, player 1 order.
+				// The winner's name and score go first, then the loser's.
 				// On a tie, the last winnerImages entry is shown and player 0's name goes first.
 				if(p2Score > p1Score)
 				{
 					winnerImages[1].gameObject.SetActive(true);
-					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[1].playerName,GameManager.instance.Players[0].playerName,p1Score,p2Score);
+					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[1].playerName,GameManager.instance.Players[0].playerName,p2Score,p1Score);
 				}
 				else if(p2Score < p1Score)
 				{

@@ -136,8 +136,8 @@ public class MultiplayerCommunicator : MonoBehaviour  {
 		// Game data is reset and the game paused before the UI camera is set.
 		GameManager.instance.ResetData ();
 		EventManager.instance.GamePauseTrigger ();
-		GameManager.instance.SetUICamera (o_CameraMoveType: CameraMovementType.elliptical, 
-			bRollingCameraView: true);
+		GameManager.instance.SetUICamera (type: CameraMovementType.elliptical, 
+			isSmoothRequired: true);
 		// Only CashPlay stays on the current screen; every other type goes back to HomeScreen.
 		switch (GameManager.instance.Game.gameSubType) {
 			case GameSubType.CashPlay:

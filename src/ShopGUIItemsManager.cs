@@ -39,6 +39,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 	public GameObject Unlocktext;
 	public GameObject BuyCoinstext;
 	public GameObject VideoButtonText;
+	public static ShopGUIItemsManager _instance;
 	
 	/// <summary>
 	/// -1 means no ball picked yet. The unlock path indexes GameManager.balls with this value, so
@@ -56,6 +57,8 @@ public class ShopGUIItemsManager : GUIItemsManager {
 	void Awake()
 	{
 		_Gamemanager = GameManager.instance;
+		_instance = this;
+		_Gamemanager._shop = this;
 		
 		selectedBallCostText.GetComponent<GUIText>().text = "                    Unlocked";
 		
@@ -365,6 +368,15 @@ public class ShopGUIItemsManager : GUIItemsManager {
 				balls[i].GetComponent<GUITexture>().texture = balls[i]._texNormalState;
 			}
 		}
+	}
+	
+	/// <summary>
+	/// Redraws the locks, the trial counts and the coins after another screen changed them.
+	/// </summary>
+	public void UpdateTextandTexture()
+	{
+		UpdateLockStatus();
+		availableCoins.GetComponent<GUIText>().text = _Gamemanager.Coins.ToString();
 	}
 	
 	public void UpdateUICurrency()

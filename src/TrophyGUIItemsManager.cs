@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using DynamicGUIAnimator;
 using UnityEngine.UI;
 /// <summary>
 /// Shows the result for the tournament whose target score matches player 0's target. It awards

@@ -13,5 +13,7 @@ public enum eEXTERNAL_Build_Type
 
     FreeWithOutIAP,
 
-    FreeWithAlphonso
+    FreeWithAlphonso,
+
+    TSTV
 }
