@@ -189,8 +189,11 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in behaviours) {
 				if (!mb.mDestroyed && !mb.mStarted && mb.mAwoken && mb.enabled && mb.gameObject.activeInHierarchy) CallStart(mb);
 			}
-			foreach (MonoBehaviour mb in behaviours) {
-				if (!mb.mDestroyed && mb.mStarted && mb.enabled && mb.gameObject.activeInHierarchy) SendUnityMessage(mb, "Update");
+			// Update goes to the behaviours enabled when the loop begins; one enabled by another's
+			// Update gets its first Update next frame, as in Unity.
+			List<MonoBehaviour> updating = behaviours.FindAll(mb => !mb.mDestroyed && mb.mStarted && mb.enabled && mb.gameObject.activeInHierarchy);
+			foreach (MonoBehaviour mb in updating) {
+				if (!mb.mDestroyed && mb.enabled && mb.gameObject.activeInHierarchy) SendUnityMessage(mb, "Update");
 			}
 
 			// coroutines waiting for a frame or for seconds
