@@ -299,11 +299,11 @@ namespace Example {
 			return list;
 		}
 
-		/// <summary>The open screens (objects with a GUIItemsManager), newest first.</summary>
+		/// <summary>The open screens (objects with a GUIItemsManager, and the quit dialog), newest first.</summary>
 		static List<GameObject> Screens() {
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject go in Newest()) {
-				if (go.activeInHierarchy && go.GetComponent<GUIItemsManager>() != null) {
+				if (go.activeInHierarchy && (go.GetComponent<GUIItemsManager>() != null || go.GetComponent<QuitScreenGUIItemsManager>() != null)) {
 					list.Add(go);
 				}
 			}
