@@ -191,7 +191,10 @@ public class ScreenTests {
 
 	[Fact]
 	public void EscapeOnHomeOpensTheQuitDialog() {
-		Play play = Home().Do("key Escape");
+		// The first run's bonus panel closes on the same Escape.
+		Play play = new Play().Do("wait 3");
+		Assert.Equal(new[] { "HomeScreen", "DailyBonusHandler" }, play.Screens());
+		play.Do("key Escape");
 		Assert.Equal(new[] { "QuitScreen(Clone)", "HomeScreen" }, play.Screens());
 		play.Do("click SinglePlayer", "wait 1");
 		Assert.Equal(new[] { "QuitScreen(Clone)", "HomeScreen" }, play.Screens());
