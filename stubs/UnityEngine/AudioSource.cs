@@ -6,6 +6,8 @@ namespace UnityEngine {
 		public float pitch = 1f;
 		public bool loop;
 		public bool mute;
+		// As Unity: a source with a clip starts playing when its object becomes active.
+		public bool playOnAwake = true;
 		bool mPlaying;
 		float mStartTime;
 
@@ -26,7 +28,13 @@ namespace UnityEngine {
 			mPlaying = false;
 		}
 
+		// Stand-in only (no Unity member): the clip and volume scale of the last PlayOneShot.
+		public AudioClip oneShotClip { get; private set; }
+		public float oneShotVolume { get; private set; }
+
 		public void PlayOneShot(AudioClip clip, float volumeScale) {
+			oneShotClip = clip;
+			oneShotVolume = volumeScale;
 		}
 
 		public void PlayOneShot(AudioClip clip) {

@@ -88,6 +88,8 @@ namespace UnityEngine {
 			CollectActive(this, list);
 			foreach (GameObject go in list) {
 				foreach (Component c in go.mComponents.ToArray()) {
+					AudioSource source = c as AudioSource;
+					if (now && source != null && source.enabled && source.playOnAwake && source.clip != null) source.Play();
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb == null || mb.mDestroyed) continue;
 					if (now) {
