@@ -168,6 +168,9 @@ namespace Example {
 			soundManager.ballSoundController = Source(sound, "BallSound");
 			soundManager.gamePlayBGClips = new AudioClip[] { Clip("GamePlay1", 60f), Clip("GamePlay2", 75f), Clip("GamePlay3", 90f) };
 			soundManager.UIBGClip = Clip("UIMusic", 60f);
+			// The music source holds the menu music, looping, and plays it as the scene wakes.
+			soundManager.bgMusicController.clip = soundManager.UIBGClip;
+			soundManager.bgMusicController.loop = true;
 			soundManager.clickClip = Clip("Click", 0.2f);
 			soundManager.errorClip = Clip("Error", 0.4f);
 			soundManager.unlockClip = Clip("Unlock", 1f);
