@@ -18,8 +18,7 @@ namespace UnityEngine {
 		// the first enabled camera of a live active object tagged "MainCamera"
 		public static Camera main {
 			get {
-				foreach (GameObject go in Engine.LiveObjects()) {
-					if (go == null || !go.activeInHierarchy || go.tag != "MainCamera") continue;
+				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera")) {
 					Camera c = go.GetComponent<Camera>();
 					if (c != null && c.enabled) return c;
 				}

@@ -307,7 +307,7 @@ namespace UnityEngine {
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			List<GameObject> list = new List<GameObject>();
 			foreach (GameObject go in Engine.sObjects.ToArray()) {
-				if (go.IsLive && go.activeInHierarchy && go.tag == tag) list.Add(go);
+				if (go.tag == tag && go.IsLive && go.activeInHierarchy) list.Add(go);
 			}
 			return list.ToArray();
 		}
