@@ -137,9 +137,10 @@ public class ConfirmationPopUpGUIItemManager : GUIItemsManager {
                     // the result is never negative.
                     _Gamemanager.Coins = _Gamemanager.Coins - _Gamemanager.balls[_Gamemanager._ballindex].cost;
                     _AvailableCoins.text = _Gamemanager.Coins.ToString();
-                    // ShopGUIItemsManager._instance is dereferenced without a check, so it must exist
-                    // whenever Unlock is pressed.
-                    ShopGUIItemsManager._instance.availableCoins.GetComponent<GUIText>().text = string.Empty + GameManager.instance.Coins;
+                    // The shop's coins are redrawn only while the shop is open.
+                    if (ShopGUIItemsManager._instance) {
+                        ShopGUIItemsManager._instance.availableCoins.GetComponent<GUIText>().text = string.Empty + GameManager.instance.Coins;
+                    }
                     OnBallUnlocked();
                 }
                 else {
