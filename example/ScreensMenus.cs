@@ -230,6 +230,12 @@ namespace Example {
 			selection._BallLeftInfoBG = Plains(screen, "BallsLeftBG", 9);
 			selection.style = new GUIStyle();
 			selection._ballinfobar = infoBar;
+			// The name field's backdrop under the text area OnGUI draws (176, 45, 100 x 20 on a
+			// 426 x 320 screen, from the top): the player taps it to type a name.
+			GUITexture nameField = Child(screen, "NameField").AddComponent<GUITexture>();
+			nameField.transform.localScale = Vector3.zero;
+			float fx = Screen.width / 426f, fy = Screen.height / 320f;
+			nameField.pixelInset = new Rect(176f * fx, Screen.height - 65f * fy, 100f * fx, 20f * fy);
 		}
 	}
 }
