@@ -113,6 +113,7 @@ public class TrophyGUIItemsManager : GUIItemsManager
 		if(screenTimer > 5f ) {
 			OnSelectedEvent(null);
 		}
+		checkUserButtonInput();
 	}
 	
 	public override void OnSelectedEvent(GUIItem item) {
