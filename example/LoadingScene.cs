@@ -2,11 +2,19 @@ using UnityEngine;
 
 namespace Example {
 	/// <summary>
-	/// The "Loading" scene: the LoadingScreen object, which sends the launch requests and loads
-	/// GamePlay.
+	/// The "Loading" scene: the ExternalInterfaceHandler object, and the LoadingScreen object, which
+	/// sends the launch requests and loads GamePlay.
 	/// </summary>
 	public static class LoadingScene {
 		public static void Build() {
+			// The handler of the phone's requests, kept across scenes: the build's flavour and, on
+			// the same object, the AdsHandler that spaces the full-screen ads.
+			GameObject external = new GameObject("ExternalInterfaceHandler");
+			external.SetActive(false);
+			external.AddComponent<ExternalInterfaceHandler>().BuildType = eEXTERNAL_Build_Type.Free;
+			external.AddComponent<AdsHandler>()._fAdsDisplayInterval = 20f;
+			external.SetActive(true);
+
 			GameObject go = new GameObject("LoadingScreen");
 			go.SetActive(false);
 			LoadingScreen loading = go.AddComponent<LoadingScreen>();
