@@ -40,7 +40,7 @@ namespace Example {
 
 		/// <summary>
 		/// One command: click NAME, drag NAME DX DY, key NAME, type TEXT, wait SECONDS,
-		/// knock N..., peer METHOD TEXT, show, quit.
+		/// knock N..., peer METHOD TEXT, pause, resume, show, quit.
 		/// </summary>
 		public static void Execute(string line) {
 			string text = line.Trim();
@@ -100,6 +100,14 @@ namespace Example {
 						break;
 					}
 					JarClass.Peer(words[1], rest.Substring(words[1].Length).Trim());
+					Engine.Step();
+					break;
+				case "pause":
+					Engine.Pause(true);
+					Engine.Step();
+					break;
+				case "resume":
+					Engine.Pause(false);
 					Engine.Step();
 					break;
 				case "show":
