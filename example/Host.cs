@@ -33,6 +33,7 @@ namespace Example {
 			PlayerPrefs.FilePath = prefsPath;
 			Engine.SetScreen(1280, 800);
 			JarClass.Install();
+			Everyplay.Reset();
 			Engine.RegisterScene("Loading", LoadingScene.Build);
 			Engine.RegisterScene("GamePlay", GamePlayScene.Build);
 			Engine.LoadScene("Loading");

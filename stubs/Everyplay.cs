@@ -16,6 +16,18 @@ public static class Everyplay
 	static int mRecordings = 0;
 	static int mLastRecording = 0;
 
+	/// <summary>The service as the app starts: no listeners, nothing recorded.</summary>
+	public static void Reset()
+	{
+		mReadyForRecording = null;
+		FaceCamRecordingPermission = null;
+		mIsRecording = false;
+		mIsPaused = false;
+		mIsFaceCamSession = false;
+		mRecordings = 0;
+		mLastRecording = 0;
+	}
+
 	/// <summary>The service tells each new listener that recording is supported.</summary>
 	public static event ReadyForRecordingDelegate ReadyForRecording
 	{
