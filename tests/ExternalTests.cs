@@ -248,10 +248,12 @@ public class ExternalTests {
 
 	[Fact]
 	public void RecordsAskForAchievementsAndLeaderboards() {
-		Play play = new Play().Do("wait 3", "click Records", "wait 2", "click AchievementButton", "click GlobalScoreButton", "click LocalScoreButton", "wait 2");
+		Play play = new Play().Do("wait 3");
+		int mark = Engine.Log.Count;
+		play.Do("click Records", "wait 2", "click AchievementButton", "click GlobalScoreButton", "click LocalScoreButton", "wait 2");
 		Assert.Equal(new[] { "GoogleAnalyticsScreen(Records)", "Show_Achievement()", "GoogleAnalyticsEvent(Social_LeaderBoard_GameCentre)",
 			"Show_Score()", "GoogleAnalyticsEvent(Social_Achievements)", "GoogleAnalyticsEvent(Social_LeaderBoard_Local)" },
-			Requests(0).Where(r => !r.Contains("Banner")).Skip(5));
+			Requests(mark).Where(r => !r.Contains("Banner")));
 		Assert.Equal("LocalRecordScreen", play.Screens()[0]);
 	}
 
