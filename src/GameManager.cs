@@ -791,6 +791,7 @@ public class GameManager : MonoBehaviour {
                         {
 						player.frames[player.frame - 1].shotScoreToDisplay.Add (player.frames[player.frame - 1].shotScore [1] + "");
 						player.frames[player.frame - 1].state = FrameState.Normal;
+						player.shotNumber = 0;
 						player.frame++;
                             bFrameChanged = true;
 					} 
