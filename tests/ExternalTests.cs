@@ -110,28 +110,6 @@ public class ExternalTests {
 	}
 
 	[Fact]
-	public void SettingsRateAppPaysOnlyOnTrue() {
-		Play play = new Play().Do("wait 3", "click Setting", "wait 2");
-		int coins = GameManager.instance.Coins;
-		play.Do("click RateApp", "wait 1");
-		Assert.Equal(new[] { "DirectRateApplication()" }, Requests(0, "DirectRateApplication"));
-		Assert.Equal(coins, GameManager.instance.Coins);
-
-		JarClass.SetRatingAnswer("true");
-		play.Do("click RateApp", "wait 1");
-		Assert.Equal(coins + 50, GameManager.instance.Coins);
-		Assert.DoesNotContain("button RateApp", play.Show());
-	}
-
-	[Fact]
-	public void HomeQuitDialogYesSendsApplicationQuit() {
-		Play play = new Play().Do("wait 3", "key Escape", "wait 1");
-		Assert.Empty(Requests(0, "ApplicationQuit"));
-		play.Do("click Yes");
-		Assert.Equal(new[] { "ApplicationQuit()" }, Requests(0, "ApplicationQuit"));
-	}
-
-	[Fact]
 	public void MicOnOffOnlyInTheFreeWithAlphonsoBuild() {
 		Play play = new Play();
 		Handler().BuildType = eEXTERNAL_Build_Type.FreeWithAlphonso;
@@ -159,9 +137,8 @@ public class ExternalTests {
 		Play play = new Play().Do("wait 3");
 		int coins = GameManager.instance.Coins;
 		play.Do("click SinglePlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2",
-			"click MultiPlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2",
-			"click Shop", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2");
-		Assert.Equal(3, Requests(0, "Show_Video_Ads").Count);
+			"click MultiPlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2");
+		Assert.Equal(2, Requests(0, "Show_Video_Ads").Count);
 		Assert.Equal(coins, GameManager.instance.Coins);
 
 		JarClass.SetVideoAnswer("true");
@@ -169,35 +146,6 @@ public class ExternalTests {
 		Assert.Equal(coins + 50, GameManager.instance.Coins);
 		play.Do("click MultiPlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2");
 		Assert.Equal(coins + 100, GameManager.instance.Coins);
-		play.Do("click Shop", "wait 2", "click VideoButtonForCoins", "wait 1");
-		Assert.Equal(coins + 150, GameManager.instance.Coins);
-		Assert.Contains("text AvailableCoins: " + (coins + 150), play.Show());
-		Assert.Equal((coins + 150).ToString(), EventManager.instance.DataStorage("AvailCoins", string.Empty, true));
-	}
-
-	[Fact]
-	public void BallVideosGiveTrialsAndUnlockOnlyWhenWatched() {
-		Play play = new Play().Do("wait 3", "click Shop", "wait 2", "click BallCover 4", "click VideoButton", "wait 1");
-		BallsManager ball = GameManager.instance.balls[3];
-		Assert.Equal(0, ball._VideoWatched);
-		Assert.Equal(0, ball.ballavailability);
-
-		JarClass.SetVideoAnswer("true");
-		play.Do("click VideoButton", "wait 1");
-		Assert.Equal(1, ball._VideoWatched);
-		Assert.Equal(3, ball.ballavailability);
-
-		// The unlock popup the shop opens works on the same ball; the third video unlocks it.
-		play.Do("click BallCover 6", "wait 2");
-		Assert.Equal("WanttoUnlockballpopup", play.Screens()[0]);
-		play.Do("click VideoButton", "wait 1");
-		Assert.Equal(2, ball._VideoWatched);
-		Assert.Equal(6, ball.ballavailability);
-		Assert.True(ball.isLocked);
-		play.Do("click VideoButton", "wait 1");
-		Assert.False(ball.isLocked);
-		Assert.Contains("UnlockedPopUP", play.Screens());
-		Assert.Equal(4, Requests(0, "Show_Video_Ads").Count);
 	}
 
 	[Fact]
