@@ -2,7 +2,7 @@
 using System;
 
 namespace UnityEngine {
-	public class AndroidJavaObject : IDisposable {
+	public class AndroidJavaObject {
 		internal string mClassName;
 
 		public AndroidJavaObject() {
@@ -35,10 +35,6 @@ namespace UnityEngine {
 			Static(methodName, args);
 		}
 
-		public T CallStatic<T>(string methodName, params object[] args) {
-			return As<T>(Static(methodName, args));
-		}
-
 		public T GetStatic<T>(string fieldName) {
 			IJavaClassStandIn impl;
 			object v = null;
@@ -48,9 +44,6 @@ namespace UnityEngine {
 			else Debug.Log("AndroidJavaClass " + mClassName + "." + fieldName + ": no stand-in");
 			if (v == null && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject();
 			return As<T>(v);
-		}
-
-		public void Dispose() {
 		}
 	}
 

@@ -1,14 +1,10 @@
-// Stand-in for Unity's Application: frame rate setting; OpenURL and Quit only log.
+// Stand-in for Unity's Application: frame rate setting; OpenURL only logs.
 namespace UnityEngine {
 	public static class Application {
 		public static int targetFrameRate = -1;
 
 		public static void OpenURL(string url) {
 			Debug.Log("OpenURL: " + url);
-		}
-
-		public static void Quit() {
-			Debug.Log("Application.Quit");
 		}
 	}
 }

@@ -3,9 +3,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		// As Unity: a source with a clip starts playing when its object becomes active.
 		public bool playOnAwake = true;
 		bool mPlaying;
@@ -20,14 +18,6 @@ namespace UnityEngine {
 			mStartTime = Time.time;
 		}
 
-		public void Stop() {
-			mPlaying = false;
-		}
-
-		public void Pause() {
-			mPlaying = false;
-		}
-
 		// Stand-in only (no Unity member): the clip and volume scale of the last PlayOneShot.
 		public AudioClip oneShotClip { get; private set; }
 		public float oneShotVolume { get; private set; }
@@ -35,10 +25,6 @@ namespace UnityEngine {
 		public void PlayOneShot(AudioClip clip, float volumeScale) {
 			oneShotClip = clip;
 			oneShotVolume = volumeScale;
-		}
-
-		public void PlayOneShot(AudioClip clip) {
-			PlayOneShot(clip, 1f);
 		}
 	}
 }

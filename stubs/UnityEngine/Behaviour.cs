@@ -14,9 +14,5 @@ namespace UnityEngine {
 				else if (mb.mAwoken) Engine.SendUnityMessage(mb, "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled {
-			get { return mEnabled && mGameObject.activeInHierarchy; }
-		}
 	}
 }

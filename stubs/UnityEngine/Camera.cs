@@ -5,14 +5,10 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		float mAspect = -1f;
 
-		// width / height of the screen unless set
+		// width / height of the screen
 		public float aspect {
-			get { return mAspect > 0f ? mAspect : (float)Screen.width / Screen.height; }
-			set { mAspect = value; }
+			get { return (float)Screen.width / Screen.height; }
 		}
 
 		// the first enabled camera of a live active object tagged "MainCamera"

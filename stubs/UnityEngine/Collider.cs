@@ -2,7 +2,6 @@
 namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled = true;
-		public bool isTrigger;
 
 		// the Rigidbody on this object or the nearest parent
 		public Rigidbody attachedRigidbody {

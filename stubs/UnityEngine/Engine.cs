@@ -22,7 +22,7 @@ namespace UnityEngine {
 		internal static bool sInEndOfFrame;
 		internal static List<Coroutine> sCoroutines = new List<Coroutine>();
 		internal static List<Engine.Invocation> sInvokes = new List<Engine.Invocation>();
-		static List<KeyValuePair<Object, double>> sDestroyQueue = new List<KeyValuePair<Object, double>>();
+		static List<Object> sDestroyQueue = new List<Object>();
 		static Dictionary<string, Action> sScenes = new Dictionary<string, Action>();
 		static string sPendingScene;
 		static List<string[]> sMessages = new List<string[]>();
@@ -100,10 +100,6 @@ namespace UnityEngine {
 			GameObject go = new GameObject(name);
 			go.mTemplateRoot = true;
 			return go;
-		}
-
-		public static bool IsTemplate(GameObject go) {
-			return go.IsTemplateObject;
 		}
 
 		public static void RegisterJavaClass(string className, IJavaClassStandIn impl) {
@@ -232,10 +228,10 @@ namespace UnityEngine {
 			}
 			sInEndOfFrame = false;
 
-			// destroys due
-			List<KeyValuePair<Object, double>> destroys = sDestroyQueue.FindAll(d => d.Value <= sTime + 1e-6);
-			sDestroyQueue.RemoveAll(d => d.Value <= sTime + 1e-6);
-			foreach (KeyValuePair<Object, double> d in destroys) DestroyNow(d.Key);
+			// Destroy calls of this frame
+			List<Object> destroys = new List<Object>(sDestroyQueue);
+			sDestroyQueue.Clear();
+			foreach (Object d in destroys) DestroyNow(d);
 
 			if (sPendingScene != null) {
 				string scene = sPendingScene;
@@ -258,8 +254,8 @@ namespace UnityEngine {
 			return list;
 		}
 
-		internal static void QueueDestroy(Object obj, float delay) {
-			sDestroyQueue.Add(new KeyValuePair<Object, double>(obj, sTime + delay));
+		internal static void QueueDestroy(Object obj) {
+			sDestroyQueue.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj) {

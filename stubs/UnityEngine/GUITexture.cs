@@ -16,14 +16,10 @@ namespace UnityEngine {
 				sx + pixelInset.width, sy + pixelInset.height);
 		}
 
-		public bool HitTest(Vector3 screenPosition) {
+		public bool HitTest(Vector3 screenPosition, Camera camera) {
 			Rect r = GetScreenRect();
 			return screenPosition.x >= r.x && screenPosition.x < r.x + r.width
 				&& screenPosition.y >= r.y && screenPosition.y < r.y + r.height;
-		}
-
-		public bool HitTest(Vector3 screenPosition, Camera camera) {
-			return HitTest(screenPosition);
 		}
 	}
 }

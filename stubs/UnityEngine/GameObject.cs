@@ -4,11 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine {
-	public enum SendMessageOptions {
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
-	}
-
 	public sealed class GameObject : Object {
 		internal List<Component> mComponents = new List<Component>();
 		internal bool mActiveSelf = true;
@@ -31,17 +26,10 @@ namespace UnityEngine {
 			mTransform.mGameObject = this;
 			mComponents.Add(mTransform);
 			Engine.sObjects.Add(this);
-			foreach (Type t in components) {
-				if (t != typeof(RectTransform) && t != typeof(Transform)) AddComponent(t);
-			}
 		}
 
 		public Transform transform {
 			get { return mTransform; }
-		}
-
-		public GameObject gameObject {
-			get { return this; }
 		}
 
 		// a template (prefab) or anything parented under one
@@ -120,42 +108,13 @@ namespace UnityEngine {
 
 		#region components
 
-		public Component AddComponent(Type componentType) {
-			if (typeof(Transform).IsAssignableFrom(componentType)) {
-				if (componentType == typeof(RectTransform) && !(mTransform is RectTransform)) ReplaceTransform(new RectTransform());
-				return mTransform;
-			}
-			Component c = (Component)Activator.CreateInstance(componentType, true);
+		public T AddComponent<T>() where T : Component {
+			T c = (T)Activator.CreateInstance(typeof(T), true);
 			c.mGameObject = this;
 			mComponents.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && IsLive && activeInHierarchy) mb.WakeUp();
 			return c;
-		}
-
-		public T AddComponent<T>() where T : Component {
-			return (T)AddComponent(typeof(T));
-		}
-
-		void ReplaceTransform(Transform t) {
-			Transform old = mTransform;
-			t.mGameObject = this;
-			t.mLocalPosition = old.mLocalPosition;
-			t.mLocalRotation = old.mLocalRotation;
-			t.mLocalScale = old.mLocalScale;
-			t.mParent = old.mParent;
-			t.mChildren = old.mChildren;
-			if (t.mParent != null) t.mParent.mChildren[t.mParent.mChildren.IndexOf(old)] = t;
-			foreach (Transform child in t.mChildren) child.mParent = t;
-			mComponents[mComponents.IndexOf(old)] = t;
-			mTransform = t;
-		}
-
-		public Component GetComponent(Type type) {
-			foreach (Component c in mComponents) {
-				if (type.IsInstanceOfType(c)) return c;
-			}
-			return null;
 		}
 
 		public T GetComponent<T>() {
@@ -165,32 +124,12 @@ namespace UnityEngine {
 			return default(T);
 		}
 
-		public Component GetComponent(string type) {
-			foreach (Component c in mComponents) {
-				if (c.GetType().Name == type) return c;
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>() {
 			List<T> list = new List<T>();
 			foreach (Component c in mComponents) {
 				if (c is T) list.Add((T)(object)c);
 			}
 			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>() {
-			return GetComponentInChildren<T>(false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive) {
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>() {
-			return GetComponentsInChildren<T>(false);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
@@ -205,15 +144,6 @@ namespace UnityEngine {
 				if (c is T) list.Add((T)(object)c);
 			}
 			foreach (Transform child in go.mTransform.mChildren) CollectInChildren(child.mGameObject, includeInactive, list);
-		}
-
-		public T GetComponentInParent<T>() {
-			for (Transform t = mTransform; t != null; t = t.mParent) {
-				if (!t.mGameObject.activeInHierarchy) continue;
-				T c = t.mGameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
 		}
 
 		internal void RemoveComponentNow(Component c) {
@@ -233,30 +163,16 @@ namespace UnityEngine {
 		#region messages
 
 		public void SendMessage(string methodName) {
-			Send(methodName, null, false, SendMessageOptions.RequireReceiver);
+			Send(methodName, null, false);
 		}
 
 		public void SendMessage(string methodName, object value) {
-			Send(methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) {
-			Send(methodName, null, false, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) {
-			Send(methodName, value, true, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) {
-			List<GameObject> list = new List<GameObject>();
-			CollectActive(this, list);
-			foreach (GameObject go in list) go.Send(methodName, value, true, SendMessageOptions.DontRequireReceiver);
+			Send(methodName, value, true);
 		}
 
 		// the method of that name on every script of this object (inactive objects get no messages)
-		bool Send(string methodName, object value, bool withArg, SendMessageOptions options) {
-			if (!IsLive || !activeInHierarchy) return false;
+		void Send(string methodName, object value, bool withArg) {
+			if (!IsLive || !activeInHierarchy) return;
 			bool received = false;
 			foreach (Component c in mComponents.ToArray()) {
 				MonoBehaviour mb = c as MonoBehaviour;
@@ -266,12 +182,7 @@ namespace UnityEngine {
 				received = true;
 				Engine.Call(mb, m, value);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			return received;
-		}
-
-		public bool CompareTag(string tag) {
-			return this.tag == tag;
+			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		#endregion
@@ -293,15 +204,6 @@ namespace UnityEngine {
 				if (match) return go;
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) {
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) {
-			return FindWithTag(tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) {

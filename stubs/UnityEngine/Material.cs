@@ -11,16 +11,13 @@ namespace UnityEngine {
 	}
 
 	public class Material : Object {
-		public Shader shader;
 		Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
 		Dictionary<string, Vector2> mOffsets = new Dictionary<string, Vector2>();
 
 		public Material(Shader shader) {
-			this.shader = shader;
 		}
 
 		public Material(Material source) {
-			shader = source.shader;
 			name = source.name;
 			mTextures = new Dictionary<string, Texture>(source.mTextures);
 			mOffsets = new Dictionary<string, Vector2>(source.mOffsets);

@@ -38,16 +38,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public void StopCoroutine(Coroutine routine) {
-			if (routine != null && routine.mOwner == this) routine.Stop();
-		}
-
-		public void StopCoroutine(IEnumerator routine) {
-			foreach (Coroutine c in Engine.sCoroutines.ToArray()) {
-				if (c.mOwner == this && c.mRoutine == routine) c.Stop();
-			}
-		}
-
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in Engine.sCoroutines.ToArray()) {
 				if (c.mOwner == (object)this) c.Stop();
@@ -66,20 +56,8 @@ namespace UnityEngine {
 			Engine.sInvokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.sTime + time, rate = repeatRate });
 		}
 
-		public void CancelInvoke() {
-			Engine.sInvokes.RemoveAll(i => i.owner == (object)this);
-		}
-
 		public void CancelInvoke(string methodName) {
 			Engine.sInvokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
-		}
-
-		public bool IsInvoking(string methodName) {
-			return Engine.sInvokes.Exists(i => i.owner == (object)this && i.method == methodName);
-		}
-
-		public bool IsInvoking() {
-			return Engine.sInvokes.Exists(i => i.owner == (object)this);
 		}
 
 		#endregion

@@ -42,10 +42,6 @@ namespace UnityEngine {
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
-		public int GetInstanceID() {
-			return GetHashCode();
-		}
-
 		public override string ToString() {
 			return name + " (" + GetType().FullName + ")";
 		}
@@ -53,12 +49,8 @@ namespace UnityEngine {
 		#region Destroy
 
 		public static void Destroy(Object obj) {
-			Destroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t) {
 			if (IsNull(obj)) return;
-			Engine.QueueDestroy(obj, t);
+			Engine.QueueDestroy(obj);
 		}
 
 		public static void DestroyImmediate(Object obj) {
@@ -74,63 +66,14 @@ namespace UnityEngine {
 
 		#endregion
 
-		#region Find
-
-		public static T FindObjectOfType<T>() where T : Object {
-			T[] all = FindObjectsOfType<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object {
-			List<T> list = new List<T>();
-			foreach (GameObject go in Engine.LiveObjects()) {
-				if (!go.activeInHierarchy) continue;
-				if (go is T) list.Add((T)(Object)go);
-				foreach (Component c in go.mComponents) {
-					T t = c as T;
-					if (t == null) continue;
-					Behaviour b = c as Behaviour;
-					if (b != null && !b.enabled) continue;
-					list.Add(t);
-				}
-			}
-			return list.ToArray();
-		}
-
-		#endregion
-
 		#region Instantiate
-
-		public static Object Instantiate(Object original) {
-			return Clone(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Transform parent) {
-			return Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			return Clone(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) {
-			return Clone(original, parent, true, position, rotation);
-		}
 
 		public static T Instantiate<T>(T original) where T : Object {
 			return (T)Clone(original, null, false, Vector3.zero, Quaternion.identity);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object {
-			return (T)Clone(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			return (T)Clone(original, null, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object {
-			return (T)Clone(original, parent, true, position, rotation);
 		}
 
 		// a copy of the whole hierarchy of original; references inside it point at the copies

@@ -7,20 +7,15 @@ namespace UnityEngine {
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) {
-			return Raycast(ray, out hitInfo, float.PositiveInfinity);
-		}
-
-		static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			bool found = false;
-			float best = maxDistance;
+			float best = float.PositiveInfinity;
 			foreach (Collider c in LiveColliders()) {
 				float t;
 				if (HitBox(c, ray, out t) && t <= best) {
 					best = t;
 					found = true;
 					hitInfo.collider = c;
-					hitInfo.distance = t;
 					hitInfo.point = ray.GetPoint(t);
 				}
 			}
@@ -66,7 +61,7 @@ namespace UnityEngine {
 		}
 
 		// One physics step, called by the frame loop: non-kinematic bodies of live active objects
-		// get gravity and drag, move by their velocity and turn by their angular velocity. A body that
+		// get gravity and angular drag, move by their velocity and turn by their angular velocity. A body that
 		// comes down onto a collider without a moving body (the lane) rests on its top.
 		internal static void Step(float dt) {
 			List<Collider> colliders = LiveColliders();
@@ -75,7 +70,6 @@ namespace UnityEngine {
 				Rigidbody rb = go.GetComponent<Rigidbody>();
 				if (rb == null || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
-				rb.velocity = rb.velocity * Math.Max(0f, 1f - rb.drag * dt);
 				rb.angularVelocity = rb.angularVelocity * Math.Max(0f, 1f - rb.angularDrag * dt);
 				Transform tr = go.transform;
 				float before = Bottom(go);
@@ -102,7 +96,7 @@ namespace UnityEngine {
 
 		static Collider FirstCollider(GameObject go) {
 			foreach (Collider c in go.GetComponents<Collider>()) {
-				if (c != null && c.enabled && !c.isTrigger) return c;
+				if (c != null && c.enabled) return c;
 			}
 			return null;
 		}
@@ -114,7 +108,6 @@ namespace UnityEngine {
 			Bounds(own, out min, out max);
 			float lift = 0f;
 			foreach (Collider c in colliders) {
-				if (c.isTrigger) continue;
 				Rigidbody other = c.attachedRigidbody;
 				if (other == rb || (other != null && !other.isKinematic)) continue;
 				Vector3 gmin, gmax;

@@ -25,22 +25,19 @@ namespace UnityEngine {
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) {
+		public static int GetInt(string key) {
 			object v;
-			return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
+			return Values.TryGetValue(key, out v) && v is int ? (int)v : 0;
 		}
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) {
+		public static float GetFloat(string key) {
 			object v;
-			return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
+			return Values.TryGetValue(key, out v) && v is float ? (float)v : 0f;
 		}
 
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) {
+		public static string GetString(string key) {
 			object v;
-			return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
+			return Values.TryGetValue(key, out v) && v is string ? (string)v : "";
 		}
 
 		public static void SetInt(string key, int value) { Values[key] = value; Save(); }
@@ -49,16 +46,6 @@ namespace UnityEngine {
 
 		public static bool HasKey(string key) {
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key) {
-			Values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll() {
-			Values.Clear();
-			Save();
 		}
 
 		public static void Save() {

@@ -14,13 +14,6 @@ namespace UnityEngine {
 			return max <= min ? min : sRandom.Next(min, max);
 		}
 
-		// min and max inclusive
-		public static float Range(float min, float max) {
-			return min + (float)sRandom.NextDouble() * (max - min);
-		}
-
-		public static float value { get { return (float)sRandom.NextDouble(); } }
-
 		public static Vector2 insideUnitCircle {
 			get {
 				double angle = sRandom.NextDouble() * 2.0 * Math.PI;

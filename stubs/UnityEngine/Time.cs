@@ -5,6 +5,5 @@ namespace UnityEngine {
 		public static float time { get { return (float)Engine.sTime; } }
 		// the stand-in has no wall clock: real time is game time
 		public static float realtimeSinceStartup { get { return (float)Engine.sTime; } }
-		public static int frameCount { get { return Engine.sFrame; } }
 	}
 }

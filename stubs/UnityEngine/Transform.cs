@@ -1,14 +1,8 @@
 // Stand-in for Unity's Transform and RectTransform: position, rotation and scale in a parent/child hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space {
-		World = 0,
-		Self = 1
-	}
-
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Vector3 mLocalPosition = Vector3.zero;
 		internal Quaternion mLocalRotation = Quaternion.identity;
 		internal Vector3 mLocalScale = Vector3.one;
@@ -72,24 +66,6 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public Transform FindChild(string n) {
-			return Find(n);
-		}
-
-		public bool IsChildOf(Transform p) {
-			for (Transform t = this; t != null; t = t.mParent) {
-				if (t == p) return true;
-			}
-			return false;
-		}
-
-		public int GetSiblingIndex() {
-			return mParent != null ? mParent.mChildren.IndexOf(this) : 0;
-		}
-
-		public IEnumerator GetEnumerator() {
-			return new List<Transform>(mChildren).GetEnumerator();
-		}
 
 		#endregion
 
@@ -98,11 +74,6 @@ namespace UnityEngine {
 		public Vector3 localPosition {
 			get { return mLocalPosition; }
 			set { mLocalPosition = value; }
-		}
-
-		public Quaternion localRotation {
-			get { return mLocalRotation; }
-			set { mLocalRotation = value; }
 		}
 
 		public Vector3 localScale {
@@ -125,11 +96,6 @@ namespace UnityEngine {
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return mLocalRotation.eulerAngles; }
-			set { mLocalRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale {
 			get {
 				if (mParent == null) return mLocalScale;
@@ -140,10 +106,6 @@ namespace UnityEngine {
 		public Vector3 forward {
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Vector3 right {
-			get { return rotation * Vector3.right; }
 		}
 
 		public Vector3 up {
@@ -158,45 +120,6 @@ namespace UnityEngine {
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
-		}
-
-		public Vector3 TransformDirection(Vector3 d) {
-			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d) {
-			return Quaternion.Inverse(rotation) * d;
-		}
-
-		public void Translate(Vector3 translation) {
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo) {
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Rotate(Vector3 eulers) {
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo) {
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) mLocalRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position, Vector3.up);
-		}
-
-		public void LookAt(Vector3 worldPosition) {
-			LookAt(worldPosition, Vector3.up);
-		}
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
 		}
 
 		static float Div(float a, float b) {

@@ -9,11 +9,9 @@ namespace UnityEngine.UI {
 
 	public class Text : MaskableGraphic {
 		public string text = string.Empty;
-		public int fontSize = 14;
 	}
 
 	public class Image : MaskableGraphic {
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 }

@@ -11,10 +11,6 @@ namespace UnityEngine.Events {
 			mListeners.Add(call);
 		}
 
-		public void RemoveAllListeners() {
-			mListeners.Clear();
-		}
-
 		public void Invoke() {
 			foreach (UnityAction a in mListeners.ToArray()) a();
 		}
