@@ -8,7 +8,6 @@ public static class Everyplay
 	public delegate void ReadyForRecordingDelegate(bool enabled);
 	public delegate void FaceCamRecordingPermissionDelegate(bool granted);
 
-	static ReadyForRecordingDelegate mReadyForRecording;
 	static bool mIsRecording = false;
 	static bool mIsPaused = false;
 	static bool mIsFaceCamSession = false;
@@ -19,7 +18,6 @@ public static class Everyplay
 	/// <summary>The service as the app starts: no listeners, nothing recorded.</summary>
 	public static void Reset()
 	{
-		mReadyForRecording = null;
 		FaceCamRecordingPermission = null;
 		mIsRecording = false;
 		mIsPaused = false;
@@ -32,11 +30,9 @@ public static class Everyplay
 	public static event ReadyForRecordingDelegate ReadyForRecording
 	{
 		add {
-			mReadyForRecording += value;
 			value(true);
 		}
 		remove {
-			mReadyForRecording -= value;
 		}
 	}
 
