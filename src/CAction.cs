@@ -5,16 +5,11 @@ using System.Collections;
 /// Base of the timed actions (CDelayTime, CCallFunc, CSequence, CRepeat). An action is a
 /// component; runAction starts it as a coroutine on its own GameObject, so it stops when that
 /// GameObject is destroyed. Actions put inside a CSequence or CRepeat are run by it, not started
-/// on their own. State holds where the action is (ActionState).
+/// on their own.
 /// </summary>
 public class CAction : MonoBehaviour
 {
 	protected ActionState meActionState;
-
-	public ActionState State
-	{
-		get { return meActionState; }
-	}
 
 	public void runAction()
 	{
@@ -52,7 +47,6 @@ public class CAction : MonoBehaviour
 		{
 			yield return action.Current;
 		}
-		meActionState = ActionState.ActionComplete;
 	}
 
 	/// <summary>
