@@ -108,8 +108,10 @@ public class MultiplayerTests {
 	[Fact]
 	public void PlaySendsTheLocalNameAndTheOtherNameArrives() {
 		Play play = PickBalls(Connect("Bluetooth").Do("peer NameReceiver Robin"));
-		Assert.Equal(1, play.Count("JarClass: sendCurrentPlayerName(2, " + SystemInfo.deviceName + ")"));
-		Assert.Equal(SystemInfo.deviceName, GameManager.instance.Players[0].playerName);
+		// The name field holds 9 letters at the most.
+		string name = SystemInfo.deviceName.Substring(0, System.Math.Min(9, SystemInfo.deviceName.Length));
+		Assert.Equal(1, play.Count("JarClass: sendCurrentPlayerName(2, " + name + ")"));
+		Assert.Equal(name, GameManager.instance.Players[0].playerName);
 		Assert.Equal("Robin", Other.playerName);
 
 		// No name came: the other player is P2.

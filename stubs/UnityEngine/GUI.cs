@@ -23,6 +23,8 @@ namespace UnityEngine {
 		}
 
 		public static string TextArea(Rect position, string text, int maxLength, GUIStyle style) {
+			// as Unity does, a text longer than maxLength is cut to it
+			if (text != null && maxLength >= 0 && text.Length > maxLength) text = text.Substring(0, maxLength);
 			if (Input.GetMouseButtonDown(0)) {
 				if (MouseIn(position)) {
 					sHasFocus = true;
