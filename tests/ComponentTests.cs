@@ -111,6 +111,19 @@ public class ComponentTests {
 	}
 
 	[Fact]
+	public void ABallSwipedIntoTheGutterEarlyPlaysTheGutterAndTheCrowdGiggles() {
+		// Two long swipes to the right while the ball rolls push it over the lane's edge before z 8.
+		Play play = Practice().Do("wait 3", "click 1", "wait 1", "drag Ball 0 250", "drag Ball 4000 0", "drag Ball 4000 0");
+		SoundManager sound = SoundManager.instatnce;
+		for (int i = 0; i < 60 && sound.audienceEffectController.clip == null; i++) {
+			play.Do("wait 0.05");
+		}
+		Assert.Equal("CrowdGiggle", sound.audienceEffectController.clip.name);
+		Assert.Equal("BallGutter", sound.ballSoundController.clip.name);
+		Assert.True(sound.ballSoundController.isPlaying);
+	}
+
+	[Fact]
 	public void AStrikeCheersTheCrowdAndTheLedBoardBlinksTheStrikeRow() {
 		Play play = Practice().Do("wait 3", "click 1", "wait 1", "drag Ball 0 250", "wait 0.6");
 		LedController led = GameManager.instance.displayBoard;
