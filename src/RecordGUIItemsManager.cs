@@ -96,12 +96,12 @@ public class RecordGUIItemsManager : GUIItemsManager
 			if(item.name == "AchievementButton")
 			{
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Achievement,string.Empty,null);
-				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Social_LeaderBoard_GameCentre",null);
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Social_Achievements",null);
 			}
 			if(item.name == "GlobalScoreButton")
 			{
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Score,string.Empty,null);
-				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Social_Achievements",null);
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Social_LeaderBoard_GameCentre",null);
 			}
 			
 			if(item.name == "LocalScoreButton")

@@ -199,8 +199,8 @@ public class ExternalTests {
 		Play play = new Play().Do("wait 3");
 		int mark = Engine.Log.Count;
 		play.Do("click Records", "wait 2", "click AchievementButton", "click GlobalScoreButton", "click LocalScoreButton", "wait 2");
-		Assert.Equal(new[] { "GoogleAnalyticsScreen(Records)", "Show_Achievement()", "GoogleAnalyticsEvent(Social_LeaderBoard_GameCentre)",
-			"Show_Score()", "GoogleAnalyticsEvent(Social_Achievements)", "GoogleAnalyticsEvent(Social_LeaderBoard_Local)" },
+		Assert.Equal(new[] { "GoogleAnalyticsScreen(Records)", "Show_Achievement()", "GoogleAnalyticsEvent(Social_Achievements)",
+			"Show_Score()", "GoogleAnalyticsEvent(Social_LeaderBoard_GameCentre)", "GoogleAnalyticsEvent(Social_LeaderBoard_Local)" },
 			Requests(mark).Where(r => !r.Contains("Banner")));
 		Assert.Equal("LocalRecordScreen", play.Screens()[0]);
 	}
