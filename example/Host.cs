@@ -177,10 +177,9 @@ namespace Example {
 		#region Input
 
 		static void Click(string name) {
-			GameObject target;
 			Vector3 point;
 			Button button;
-			if (!Find(name, out target, out point, out button)) {
+			if (!Find(name, out point, out button)) {
 				Console.WriteLine("click: nothing named " + name + " is open");
 				return;
 			}
@@ -197,10 +196,9 @@ namespace Example {
 		}
 
 		static void Drag(string name, float dx, float dy) {
-			GameObject target;
 			Vector3 point;
 			Button button;
-			if (!Find(name, out target, out point, out button) || button != null) {
+			if (!Find(name, out point, out button) || button != null) {
 				Console.WriteLine("drag: nothing named " + name + " to drag");
 				return;
 			}
@@ -245,8 +243,7 @@ namespace Example {
 		/// The item of that name on the open screens (newest first), else a UI button of that
 		/// name, else a 3D object of that name with a collider.
 		/// </summary>
-		static bool Find(string name, out GameObject target, out Vector3 point, out Button button) {
-			target = null;
+		static bool Find(string name, out Vector3 point, out Button button) {
 			point = Vector3.zero;
 			button = null;
 			foreach (GameObject screen in Screens()) {
@@ -257,13 +254,11 @@ namespace Example {
 					GUITexture texture = t.GetComponent<GUITexture>();
 					if (texture != null) {
 						Rect r = texture.GetScreenRect();
-						target = t.gameObject;
 						point = new Vector3(r.x + r.width / 2f, r.y + r.height / 2f, 0f);
 						return true;
 					}
 					Button uiButton = t.GetComponent<Button>();
 					if (uiButton != null) {
-						target = t.gameObject;
 						button = uiButton;
 						return true;
 					}
@@ -271,7 +266,6 @@ namespace Example {
 			}
 			foreach (GameObject go in Newest()) {
 				if (go.name == name && go.activeInHierarchy && go.GetComponent<Button>() != null) {
-					target = go;
 					button = go.GetComponent<Button>();
 					return true;
 				}
@@ -285,7 +279,6 @@ namespace Example {
 					return false;
 				}
 				Vector3 p = cam.WorldToScreenPoint(go.transform.position);
-				target = go;
 				point = new Vector3(p.x, p.y, 0f);
 				return true;
 			}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -58,11 +59,7 @@ namespace Example {
 		}
 
 		static Texture2D[] Blanks(string name, int count) {
-			Texture2D[] textures = new Texture2D[count];
-			for (int i = 0; i < count; i++) {
-				textures[i] = Blank(name + (i + 1));
-			}
-			return textures;
+			return Numbered(null, name, count, (p, n) => Blank(n));
 		}
 
 		/// <summary>A GUITexture on its own cell: zero scale, so its rect is the 32 x 32 px inset.</summary>
@@ -112,45 +109,34 @@ namespace Example {
 			return Text(parent, name, text).GetComponent<GUIText>();
 		}
 
-		static GUIItemText[] Texts(GameObject parent, string name, int count) {
-			GUIItemText[] texts = new GUIItemText[count];
+		/// <summary>Items named name1..nameN, made by make.</summary>
+		static T[] Numbered<T>(GameObject parent, string name, int count, Func<GameObject, string, T> make) {
+			T[] items = new T[count];
 			for (int i = 0; i < count; i++) {
-				texts[i] = Text(parent, name + (i + 1));
+				items[i] = make(parent, name + (i + 1));
 			}
-			return texts;
+			return items;
+		}
+
+		static GUIItemText[] Texts(GameObject parent, string name, int count) {
+			return Numbered(parent, name, count, (p, n) => Text(p, n));
 		}
 
 		static GUIText[] Labels(GameObject parent, string name, int count) {
-			GUIText[] texts = new GUIText[count];
-			for (int i = 0; i < count; i++) {
-				texts[i] = Label(parent, name + (i + 1));
-			}
-			return texts;
+			return Numbered(parent, name, count, (p, n) => Label(p, n));
 		}
 
 		static GUIItemImage[] Images(GameObject parent, string name, int count) {
-			GUIItemImage[] images = new GUIItemImage[count];
-			for (int i = 0; i < count; i++) {
-				images[i] = Image(parent, name + (i + 1));
-			}
-			return images;
+			return Numbered(parent, name, count, Image);
 		}
 
 		static GUITexture[] Plains(GameObject parent, string name, int count) {
-			GUITexture[] textures = new GUITexture[count];
-			for (int i = 0; i < count; i++) {
-				textures[i] = Plain(parent, name + (i + 1));
-			}
-			return textures;
+			return Numbered(parent, name, count, Plain);
 		}
 
 		/// <summary>The twelve ball buttons "BallCover 1" .. "BallCover 12" (ball selection and shop).</summary>
 		static GUIItemButton[] BallCovers(GameObject parent) {
-			GUIItemButton[] balls = new GUIItemButton[12];
-			for (int i = 0; i < balls.Length; i++) {
-				balls[i] = Button(parent, "BallCover " + (i + 1));
-			}
-			return balls;
+			return Numbered(parent, "BallCover ", 12, Button);
 		}
 
 		/// <summary>
