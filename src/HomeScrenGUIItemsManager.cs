@@ -78,13 +78,12 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 	}
 
 	/// <summary>
-	/// Shows the indicator while a bonus can be claimed: one was left unclaimed when the bonus
-	/// panel last closed, or the time to the next one has passed since.
+	/// Shows the indicator while a bonus can be claimed: a day of the bonus panel reads "Claim".
 	/// </summary>
 	public void CheckDailyBonusStatus()
 	{
-		GameManager gameManager = GameManager.instance;
-		dailyBonusIndicator.SetActive(!gameManager._isClaimed || Time.time - gameManager._TimeatBonuspageclosed >= gameManager._RemainingTimeforBonus);
+		DailyBonusHandler dailyBonus = GameManager.instance._DailyBonusHandler.GetComponent<DailyBonusHandler>();
+		dailyBonusIndicator.SetActive(System.Array.Exists(dailyBonus._ButtonText, text => text.text == "Claim"));
 	}
 	
 	public override void OnExitAnimationCompleted()

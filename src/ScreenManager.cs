@@ -45,6 +45,11 @@ public class ScreenManager : MonoBehaviour
 	#region Private
 	private List<GameObject> mPersistantObjects = new List<GameObject>();
 	private string mNextScreen = string.Empty;
+	/// <summary>
+	/// DisableInput came while no screen was shown: the screen loaded next has no input until
+	/// EnableInput.
+	/// </summary>
+	private bool mIsInputHeld = false;
 	#endregion
 
 	void OnEnable()
@@ -101,20 +106,39 @@ public class ScreenManager : MonoBehaviour
 				screen.name = screenName;
 				mcurGUIItemsManager = screen.GetComponent<GUIItemsManager>();
 				mcurGUIItemsManager._screenManager = this;
+				if(mIsInputHeld)
+				{
+					StartCoroutine(HoldInput());
+				}
 				return;
 			}
 		}
 		Debug.Log("ScreenManager " + name + ": no screen named " + screenName);
+	}
+
+	/// <summary>
+	/// Disables the held screen's input once it has started (a disabled screen would not start, and
+	/// so would not enter).
+	/// </summary>
+	IEnumerator HoldInput()
+	{
+		yield return null;
+		if(mIsInputHeld && mcurGUIItemsManager != null)
+		{
+			mcurGUIItemsManager.enabled = false;
+		}
 	}
 	#endregion
 
 	#region Input
 	/// <summary>
 	/// Switches the shown screen's input. With no screen shown (the daily bonus panel asks at
-	/// launch, before the first screen) there is nothing to switch.
+	/// launch, before the first screen) a disabled input holds for the screen loaded next, until
+	/// EnableInput.
 	/// </summary>
 	public void EnableInput()
 	{
+		mIsInputHeld = false;
 		if(mcurGUIItemsManager != null)
 		{
 			mcurGUIItemsManager.enabled = true;
@@ -123,6 +147,7 @@ public class ScreenManager : MonoBehaviour
 
 	public void DisableInput()
 	{
+		mIsInputHeld = mcurGUIItemsManager == null;
 		if(mcurGUIItemsManager != null)
 		{
 			mcurGUIItemsManager.enabled = false;

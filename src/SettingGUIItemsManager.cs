@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Settings screen. Reflection state is saved in PlayerPrefs under "RelectionButton" and recorder
-/// state through EventManager under "Recorder". Each toggle rewrites its button textures to match
+/// Settings screen. Reflection state is saved in PlayerPrefs under "RelectionButton" (the button)
+/// and "isSurfaceReflectionActive" (the lane, read at start), and recorder state through
+/// EventManager under "Recorder". Each toggle rewrites its button textures to match
 /// the saved state.
 /// </summary>
 public class SettingGUIItemsManager : GUIItemsManager
@@ -222,6 +223,7 @@ public class SettingGUIItemsManager : GUIItemsManager
 				// offers turning it back on.
 				GameManager.instance.isSurfaceReflectionActive = item.name;
 				GameManager.instance.UpdateReflection(false);
+				EventManager.instance.DataStorage("isSurfaceReflectionActive", GameManager.instance.isSurfaceReflectionActive, false);
 				PlayerPrefs.SetString("RelectionButton", "RefOnOffButtonOn");
 				SetReflectionStatus();
 			}
@@ -229,6 +231,7 @@ public class SettingGUIItemsManager : GUIItemsManager
 			{
 				GameManager.instance.isSurfaceReflectionActive = item.name;
 				GameManager.instance.UpdateReflection(true);
+				EventManager.instance.DataStorage("isSurfaceReflectionActive", GameManager.instance.isSurfaceReflectionActive, false);
 				PlayerPrefs.SetString("RelectionButton", "RefOnOffButtonOff");
 				SetReflectionStatus();
 			}

@@ -256,8 +256,9 @@ public class ShopGUIItemsManager : GUIItemsManager {
              else if(item.name == "BallCover 6")
             {
                 SoundManager.instatnce.ClickSound();
-                // BallCover 6 does not call Selectball. It opens WanttoUnlockballpopup and blocks
-                // input here, so index 5 is never selected from this screen.
+                // BallCover 6 picks ball 6, then opens WanttoUnlockballpopup for it and blocks
+                // input here.
+                Selectball(5);
                 GameManager.instance.subScreenManager.LoadScreen("WanttoUnlockballpopup");
                 _screenManager.DisableInput ();
             }
@@ -371,11 +372,14 @@ public class ShopGUIItemsManager : GUIItemsManager {
 	}
 	
 	/// <summary>
-	/// Redraws the locks, the trial counts and the coins after another screen changed them.
+	/// Redraws the locks, the trial counts, the picked ball and the coins after another screen
+	/// changed them.
 	/// </summary>
 	public void UpdateTextandTexture()
 	{
 		UpdateLockStatus();
+		if(mSelectedBallIndex >= 0)
+			Selectball(mSelectedBallIndex);
 		availableCoins.GetComponent<GUIText>().text = _Gamemanager.Coins.ToString();
 	}
 	

@@ -31,8 +31,9 @@ public class CoinsTests {
 		Assert.Equal(0, GameManager.instance.Coins);
 		Assert.False(GameManager.instance.balls[3].isLocked);
 		Assert.True(GameManager.instance.balls[4].isLocked);
-		// Day two waits for its day: the panel stays shut.
+		// Day two waits for its day: the panel stays shut, and the home screen shows nothing to claim.
 		Assert.False(Bonus().Panel.activeSelf);
+		Assert.False(Play.Find<HomeScrenGUIItemsManager>("HomeScreen").dailyBonusIndicator.activeSelf);
 		Assert.Equal(new[] { "Claimed", "Locked", "Locked", "Locked", "Locked" }, Days());
 	}
 
@@ -67,7 +68,10 @@ public class CoinsTests {
 
 	[Fact]
 	public void CloseOrEscapeClosesThePanelAndGivesInputBack() {
-		Play play = new Play().Do("wait 3", "click CloseButton");
+		// The panel a first run opens takes the clicks, not the home screen under it.
+		Play play = new Play().Do("wait 3", "click SinglePlayer", "wait 2");
+		Assert.Equal(new[] { "HomeScreen", "DailyBonusHandler" }, play.Screens());
+		play.Do("click CloseButton");
 		Assert.False(Bonus().Panel.activeSelf);
 
 		play.Do("click DailyBonus");
@@ -130,6 +134,25 @@ public class CoinsTests {
 		Assert.False(ball.isLocked);
 		Assert.Equal(9, ball.ballavailability);
 		Assert.DoesNotContain("button UnlockBallButton", play.Show());
+	}
+
+	[Fact]
+	public void BallSixUnlocksThroughItsPopUpAndIsPaidForOnce() {
+		Play play = new Play().Do("wait 3", "click CloseButton", "click Shop", "wait 2");
+		// The shop opens on ball 1, unlocked: nothing to unlock until a locked ball is picked.
+		Assert.DoesNotContain("button UnlockBallButton", play.Show());
+		GameManager.instance.Coins = 1000;
+
+		play.Do("click BallCover 4", "click BallCover 6", "wait 1");
+		Assert.Contains("text BallCost: 200", play.Show());
+		play.Do("click Unlock", "wait 1", "click OkButton", "wait 2");
+		Assert.False(GameManager.instance.balls[5].isLocked);
+		Assert.True(GameManager.instance.balls[3].isLocked);
+		Assert.Equal(800, GameManager.instance.Coins);
+		Assert.DoesNotContain("button UnlockBallButton", play.Show());
+
+		play.Do("click UnlockBallButton", "wait 1");
+		Assert.Equal(800, GameManager.instance.Coins);
 	}
 
 	#endregion Shop

@@ -25,7 +25,7 @@ public class ExternalTests {
 
 	/// <summary>Home, Single Player, Practice, three balls and Play, until the camera shows the balls to pick.</summary>
 	static Play Practice(Play play) {
-		return Start(play.Do("wait 3", "click SinglePlayer", "wait 2", "click Practice", "wait 2"));
+		return Start(play.Do("wait 3", "click CloseButton", "click SinglePlayer", "wait 2", "click Practice", "wait 2"));
 	}
 
 	/// <summary>Three balls and Play on the open ball selection, until the balls to pick take clicks.</summary>
@@ -43,7 +43,7 @@ public class ExternalTests {
 
 	[Fact]
 	public void BannersFollowTheScreens() {
-		Play play = new Play().Do("wait 3");
+		Play play = new Play().Do("wait 3", "click CloseButton");
 		int mark = Engine.Log.Count;
 		play.Do("click Records", "wait 2");
 		Assert.Equal(new[] { "Show_Banner_Top_Ads()" }, Requests(mark).Where(r => r.Contains("Banner")));
@@ -113,7 +113,7 @@ public class ExternalTests {
 	public void MicOnOffOnlyInTheFreeWithAlphonsoBuild() {
 		Play play = new Play();
 		Handler().BuildType = eEXTERNAL_Build_Type.FreeWithAlphonso;
-		play.Do("wait 3", "click Setting", "wait 2");
+		play.Do("wait 3", "click CloseButton", "click Setting", "wait 2");
 		Assert.Contains("button MicBtnOn", play.Show());
 		Assert.DoesNotContain("button MicBtnOff", play.Show());
 		Assert.Contains("text OptText", play.Show());
@@ -127,14 +127,14 @@ public class ExternalTests {
 		Assert.Equal(new[] { "MicStatus(1)", "MicStatus(0)" }, Requests(0, "MicStatus"));
 		Assert.Contains("button MicBtnOn", play.Show());
 
-		play = new Play().Do("wait 3", "click Setting", "wait 2");
+		play = new Play().Do("wait 3", "click CloseButton", "click Setting", "wait 2");
 		Assert.DoesNotContain("button MicBtn", play.Show());
 		Assert.DoesNotContain("text OptText", play.Show());
 	}
 
 	[Fact]
 	public void CoinVideosPayFiftyOnlyWhenWatched() {
-		Play play = new Play().Do("wait 3");
+		Play play = new Play().Do("wait 3", "click CloseButton");
 		int coins = GameManager.instance.Coins;
 		play.Do("click SinglePlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2",
 			"click MultiPlayer", "wait 2", "click VideoButtonForCoins", "wait 1", "key Escape", "wait 2");
@@ -150,7 +150,7 @@ public class ExternalTests {
 
 	[Fact]
 	public void AnalyticsScreensAndEventsFollowThePlayer() {
-		Play play = new Play().Do("wait 3", "click SinglePlayer", "wait 2", "click Tournament", "wait 2", "click Challange1Button", "wait 2",
+		Play play = new Play().Do("wait 3", "click CloseButton", "click SinglePlayer", "wait 2", "click Tournament", "wait 2", "click Challange1Button", "wait 2",
 			"key Escape", "wait 2", "click YesButton", "wait 2", "click SinglePlayer", "wait 2", "click Practice", "wait 2");
 		Start(play).Do("click PauseButton", "wait 2", "click RestartButton", "wait 2");
 		Assert.Equal(new[] { "SinglePlayer", "Tournament", "BallSelection", "SinglePlayer", "Practice", "BallSelection", "Practice", "BallSelection" },
@@ -176,13 +176,13 @@ public class ExternalTests {
 
 	[Fact]
 	public void GameOverSendsTheScoreAndAWonTournamentItsAchievement() {
-		Play play = GameOver(new[] { "wait 3", "click SinglePlayer", "wait 2", "click Exhibition", "wait 2" }, 87);
+		Play play = GameOver(new[] { "wait 3", "click CloseButton", "click SinglePlayer", "wait 2", "click Exhibition", "wait 2" }, 87);
 		Assert.Equal("GameOverSinglePlayerScreen", play.Screens()[0]);
 		Assert.Equal(new[] { "Send_Score(87)" }, Requests(0, "Send_Score"));
 		Assert.Equal(new[] { "RateApplication()" }, Requests(0, "RateApplication"));
 		Assert.Single(Requests(0, "GoogleAnalyticsEvent"), r => r.Contains("SinglePlayer_ExhibitionGameOver_GameOver"));
 
-		string[] tournament = { "wait 3", "click SinglePlayer", "wait 2", "click Tournament", "wait 2", "click Challange1Button", "wait 2" };
+		string[] tournament = { "wait 3", "click CloseButton", "click SinglePlayer", "wait 2", "click Tournament", "wait 2", "click Challange1Button", "wait 2" };
 		play = GameOver(tournament, 99);
 		Assert.Equal("TrophyScreen", play.Screens()[0]);
 		Assert.Equal(new[] { "Send_Score(99)" }, Requests(0, "Send_Score"));
@@ -196,7 +196,7 @@ public class ExternalTests {
 
 	[Fact]
 	public void RecordsAskForAchievementsAndLeaderboards() {
-		Play play = new Play().Do("wait 3");
+		Play play = new Play().Do("wait 3", "click CloseButton");
 		int mark = Engine.Log.Count;
 		play.Do("click Records", "wait 2", "click AchievementButton", "click GlobalScoreButton", "click LocalScoreButton", "wait 2");
 		Assert.Equal(new[] { "GoogleAnalyticsScreen(Records)", "Show_Achievement()", "GoogleAnalyticsEvent(Social_Achievements)",

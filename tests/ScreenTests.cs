@@ -93,6 +93,14 @@ public class ScreenTests {
 	}
 
 	[Fact]
+	public void ReflectionSwitchedOffStaysOffAtTheNextStart() {
+		Play play = Home().Do("click Setting", "wait 1", "click RefOnOffButtonOff", "quit");
+		new Play(play.Prefs).Do("wait 3");
+		Assert.False(GameManager.instance.mRef.enabled);
+		Assert.Same(GameManager.instance.matWithoutReftion, GameManager.instance.mRef.GetComponent<Renderer>().material);
+	}
+
+	[Fact]
 	public void RateAppPaysOnlyOnTrueAndPrivacyPolicyOpensItsAddress() {
 		Play play = Home();
 		ExternalInterfaceHandler.Instance.BuildType = eEXTERNAL_Build_Type.FreeWithAlphonso;
@@ -191,9 +199,11 @@ public class ScreenTests {
 
 	[Fact]
 	public void EscapeOnHomeOpensTheQuitDialog() {
-		// The first run's bonus panel closes on the same Escape.
+		// The first run's bonus panel takes the first Escape; the home screen under it has no input.
 		Play play = new Play().Do("wait 3");
 		Assert.Equal(new[] { "HomeScreen", "DailyBonusHandler" }, play.Screens());
+		play.Do("key Escape");
+		Assert.Equal(new[] { "HomeScreen" }, play.Screens());
 		play.Do("key Escape");
 		Assert.Equal(new[] { "QuitScreen(Clone)", "HomeScreen" }, play.Screens());
 		play.Do("click SinglePlayer", "wait 1");
