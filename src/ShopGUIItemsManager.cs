@@ -256,11 +256,14 @@ public class ShopGUIItemsManager : GUIItemsManager {
              else if(item.name == "BallCover 6")
             {
                 SoundManager.instatnce.ClickSound();
-                // BallCover 6 picks ball 6, then opens WanttoUnlockballpopup for it and blocks
-                // input here.
+                // BallCover 6 picks ball 6; while it is locked, it also opens WanttoUnlockballpopup
+                // for it and blocks input here.
                 Selectball(5);
-                GameManager.instance.subScreenManager.LoadScreen("WanttoUnlockballpopup");
-                _screenManager.DisableInput ();
+                if(_Gamemanager.balls[5].isLocked)
+                {
+                    GameManager.instance.subScreenManager.LoadScreen("WanttoUnlockballpopup");
+                    _screenManager.DisableInput ();
+                }
             }
              else if(item.name == "BallCover 7")
             {

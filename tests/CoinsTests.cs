@@ -153,6 +153,11 @@ public class CoinsTests {
 
 		play.Do("click UnlockBallButton", "wait 1");
 		Assert.Equal(800, GameManager.instance.Coins);
+
+		// Tapped again, the unlocked ball 6 is only picked: no popup sells it again.
+		play.Do("click BallCover 6", "wait 1", "click Unlock", "wait 1");
+		Assert.DoesNotContain("text BallCost", play.Show());
+		Assert.Equal(800, GameManager.instance.Coins);
 	}
 
 	#endregion Shop
