@@ -151,8 +151,8 @@ public class AddPlayer
                                 break;
                             case FrameState.Strike:
                                 if (i + 2 >= frames.Count) continue;
-                             
-                                finalScoreList[i] = (20 + frames[i+2].shotScore[0]) + string.Empty;                              
+                                if (frames[i + 2].shotScore.Count >= 1)
+                                    finalScoreList[i] = (20 + frames[i+2].shotScore[0]) + string.Empty;
                                 break;
                         }
                     }

@@ -154,7 +154,7 @@ public class CameraController : MonoBehaviour {
 		case CameraMovementType.targetbased:
 
 			// When smooth, Update glides to pos and rot, then opens ball selection. Otherwise the
-			// camera is placed at once.
+			// camera is placed at once and Update opens ball selection on its next frame.
 			if(isSmoothRequired)
 			{
 				targetPos=pos;
@@ -164,6 +164,8 @@ public class CameraController : MonoBehaviour {
 			{
 				myTransform.position=pos;
 				myTransform.rotation=rot;
+				targetPos=pos;
+				targetRot=rot;
 			}
 			this.enabled=true;
 			break;

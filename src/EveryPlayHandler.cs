@@ -62,15 +62,14 @@ public class EveryPlayHandler : MonoBehaviour
 	{
 		Debug.Log("***********Face Cam Supported : "+ granted);
 		
-		// Both branches set the flag to true, so the face camera is treated as available whatever
-		// the answer.
+		// The face camera is used only when the permission is granted.
 		if(granted)
 		{
 			mIsFaceCamIsVideoRecordingSupported = true;
 		}
 		else
 		{
-			mIsFaceCamIsVideoRecordingSupported = true;
+			mIsFaceCamIsVideoRecordingSupported = false;
 		}
 	}
 	

@@ -32,8 +32,10 @@ public class GamePlayGUIItemsManager : GUIItemsManager {
         // Plain assignment replaces any handler registered earlier, so only the latest overlay
         // receives score updates.
         GameManager.instance.OnreceiveUpdateScore = UpdateScoreInSession;
-        // The scene must contain an object named PinViewCamera when this overlay wakes.
-        pinViewCamera = GameObject.Find("PinViewCamera").GetComponent<Camera>();
+        // Without an object named PinViewCamera in the scene, pinViewCamera stays null and Start
+        // logs it.
+        GameObject pinViewObject = GameObject.Find("PinViewCamera");
+        pinViewCamera = pinViewObject == null ? null : pinViewObject.GetComponent<Camera>();
 
         // Timer is hidden by default and shown only for multiplayer modes other than OnDevice.
         // CashPlay also loses the pause button.

@@ -37,11 +37,8 @@ public class Replay {
 		// stays visible.
 		for (int mI = 0; mI < mvBallPos.Count; mI++) {
 			ptReplayBall.position = mvBallPos [mI];
-			// The rotation takes only x, y and z from the stored vector and always sets w to 0.
-			ptReplayBall.rotation = new Quaternion (x: mvBallRotation [mI].x, 
-			                                                          y: mvBallRotation [mI].y,
-			                                                          z: mvBallRotation [mI].z,
-			                                                          w: 0);
+			// The samples are the ball's Euler angles, as InputControl records them.
+			ptReplayBall.eulerAngles = mvBallRotation [mI];
 		}
 	}
 

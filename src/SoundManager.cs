@@ -78,7 +78,7 @@ public class SoundManager : MonoBehaviour
             timer += Time.deltaTime;
 
             // When the clip's time is up, a random gameplay clip is chosen, excluding the one just
-            // played.
+            // played unless it is the only one.
             if (timer >= clipTime)
             {
                 timer = 0;
@@ -88,7 +88,7 @@ public class SoundManager : MonoBehaviour
                 {
                     // currentGamePlayClip is 1-based, so the clip now playing sits at index
                     // currentGamePlayClip - 1.
-                    if (i == currentGamePlayClip - 1) continue;
+                    if (i == currentGamePlayClip - 1 && gamePlayBGClips.Length > 1) continue;
 
                     gamePlaySoundIndexes.Add(i);
                 }
@@ -99,6 +99,7 @@ public class SoundManager : MonoBehaviour
 
                 currentGamePlayClip = currentGamePlayClip > gamePlayBGClips.Length ? gamePlayBGClips.Length : currentGamePlayClip;
 
+                clipTime = gamePlayBGClips[currentGamePlayClip - 1].length;
                 bgMusicController.clip = gamePlayBGClips[currentGamePlayClip - 1];
                 bgMusicController.Play();
             }

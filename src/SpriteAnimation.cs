@@ -15,7 +15,7 @@ public class SpriteAnimation : MonoBehaviour {
     /// </summary>
     void Update()
     {
-        float index = Time.time * framesPerSecond;
+        int index = (int)(Time.time * framesPerSecond);
         index = index % (uvAnimationTileX * uvAnimationTileY);
 
         Vector2 size = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);

@@ -73,7 +73,10 @@ public class ComponentTests {
 		Assert.Equal("GamePlay1", sound.bgMusicController.clip.name);
 		string last = "GamePlay1";
 		for (int i = 0; i < 2; i++) {
-			play.Do("wait 60");
+			// Each clip plays for its own length (60, 75 or 90 s) before the next one starts.
+			play.Do("wait " + (sound.bgMusicController.clip.length - 1f));
+			Assert.Equal(last, sound.bgMusicController.clip.name);
+			play.Do("wait 1.5");
 			Assert.NotEqual(last, sound.bgMusicController.clip.name);
 			Assert.True(sound.bgMusicController.isPlaying);
 			last = sound.bgMusicController.clip.name;
@@ -192,8 +195,9 @@ public class ComponentTests {
 		Play play = Home();
 		float x = Offset("Crowd").x;
 		play.Do("wait 0.5");
-		// 10 frames a second over 24 columns.
-		Assert.Equal((Time.time * 10f % 24f) / 24f, Offset("Crowd").x, 3);
+		// 10 whole frames a second over 24 columns of one row.
+		Assert.Equal(Mathf.Floor(Time.time * 10f) % 24f / 24f, Offset("Crowd").x, 3);
+		Assert.Equal(0f, Offset("Crowd").y);
 		Assert.NotEqual(x, Offset("Crowd").x);
 	}
 
