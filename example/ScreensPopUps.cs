@@ -7,7 +7,7 @@ namespace Example {
 			Confirmation("AreYouSureScreen", sub, ConfirmationPopUpGUIItemManager.ConfirmationType.Quit, "Are you sure you want to quit?", "YesButton", "NoButton");
 			// Premium builds only offer the shop (Yes); the free builds unlock here by coins or videos.
 			Confirmation("UnlockBallConfirmationScreen", sub, ConfirmationPopUpGUIItemManager.ConfirmationType.UnlockBall, "Unlock this ball in the shop?", "YesButton", "NoButton");
-			Confirmation("WanttoUnlockballpopup", sub, ConfirmationPopUpGUIItemManager.ConfirmationType.UnlockBall, "Want to unlock this ball?", "Unlock", "VideoButton", "NoButton");
+			Confirmation("WanttoUnlockballpopup", sub, ConfirmationPopUpGUIItemManager.ConfirmationType.UnlockBall, "Want to unlock this ball?", "Unlock", "VideoButton", "VideoButtonForCoins", "NoButton");
 			Confirmation("RecorderConfirmationScreen", subsub, ConfirmationPopUpGUIItemManager.ConfirmationType.Recorder, string.Empty, "YesButton", "NoButton");
 
 			PopUp("WarningPopUpScreen", sub, PopUpGUIItemManager.ScreenType.OneTime, "Hurry up! Time is running out.");

@@ -83,9 +83,9 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 		factor.x = width/426f;
 		factor.y = height/320f;
 		
-		playButton.gameObject.SetActive(true);
-		selectthreeBallsText.gameObject.SetActive(false);
-		selectthreeBallsImage.gameObject.SetActive(false);
+		playButton.gameObject.SetActive(false);
+		selectthreeBallsText.gameObject.SetActive(true);
+		selectthreeBallsImage.gameObject.SetActive(true);
 		
 		if(timerImage != null)
 		{
@@ -255,16 +255,16 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 			//PlayButton is tapped
 			if (item.name == "PlayButton") {
 				
+				//No of Balls are Selected is less than 3 then return
+				if (selectedBalls.Count != 3) {
+					return;
+				}
+				
 				//Show the banner Ads on Top
 				
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads);
 				//Send Analytics that game play started successfully 
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "Session_GamePlay_Success");
-				
-				//No of Balls are Selected is less than 3 then return
-				if (selectedBalls.Count != 3) {
-					return;
-				}
 				
 				SoundManager.instatnce.ClickSound();
 				switch (GameManager.instance.Game.gameType) {
@@ -677,17 +677,16 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 	{
 		if(receivedStatus == "true")
 		{
-			// Checked before CheckBallUnlockCondition, so the texture is swapped when the ball had
-			// no uses before this reward.
-			if(GameManager.instance.balls[miVideonumber-1].ballavailability == 0)
-			{
-				SwapSelecLockedTexture(miVideonumber-1);
-			}
 			CheckBallUnlockCondition(miVideonumber-1);
 			// If the video did not unlock the ball, it grants the per-video free uses and removes
-			// the lock icon.
+			// the lock icon. An unlock has had its texture swapped in UpdateTextandTexture; a ball
+			// that had no uses before this reward is swapped here.
 			if(GameManager.instance.balls[miVideonumber-1].isLocked == true)
 			{
+				if(GameManager.instance.balls[miVideonumber-1].ballavailability == 0)
+				{
+					SwapSelecLockedTexture(miVideonumber-1);
+				}
 				AddTrialCount(miVideonumber,GameManager.instance.balls [miVideonumber - 1].freeballonwatchvideo);
 				locks[miVideonumber - 1].gameObject.SetActive (false);
 			}
@@ -729,9 +728,9 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 			else
 			{
 				// Video rewards go straight into the stored availability, unlike picks, which only
-				// move TempBallused.
+				// move TempBallused; the count shown takes in both.
 				GameManager.instance.balls[pBallnumber-1].ballavailability = GameManager.instance.balls [pBallnumber - 1].ballavailability + pfreeballs;
-				_Remainingballinfo[pBallnumber - 4].text = GameManager.instance.balls[pBallnumber-1].ballavailability.ToString();
+				_Remainingballinfo[pBallnumber - 4].text = (GameManager.instance.balls[pBallnumber-1].ballavailability + GameManager.instance.balls[pBallnumber-1].TempBallused).ToString();
 			}
 		}
 	}
@@ -807,8 +806,9 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 		CancelInvoke ("GenerateBallinfobar");
 		GameManager.instance.SaveBallDataandcoins ();
 		
-		// The device-name default is not saved, so an untouched name keeps following the device.
-		if(name != SystemInfo.deviceName)
+		// Only the normal screen's name is saved. The device-name default is not, so an untouched
+		// name keeps following the device.
+		if(selectionType == SelectionType.Normal && name != SystemInfo.deviceName)
 		{
 			PlayerPrefs.SetString("PlayerNameNormal",name);
 		}

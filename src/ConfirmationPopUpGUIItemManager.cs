@@ -254,10 +254,15 @@ public class ConfirmationPopUpGUIItemManager : GUIItemsManager {
     /// <summary>
     /// Each successful ad adds freeballonwatchvideo to ballavailability and counts one watch. The
     /// ball unlocks when the count equals _RequiredVideoToUnlock; e.g. with 3 required, the third
-    /// watched ad unlocks it.
+    /// watched ad unlocks it. A coin video (mbfreecoins) pays a flat 50 coins instead, saved at once.
     /// </summary>
     void VideoAdsCallBack(eEXTERNAL_REQ_TYPE reqType, string requestedId, string receivedStatus) {
-        if (receivedStatus == "true") {
+        if (receivedStatus == "true" && mbfreecoins) {
+            _Gamemanager.Coins = _Gamemanager.Coins + 50;
+            _AvailableCoins.text = _Gamemanager.Coins.ToString();
+            _Gamemanager.SaveBallDataandcoins();
+        }
+        else if (receivedStatus == "true") {
             int currentvalue = _Gamemanager.balls[_Gamemanager._ballindex].ballavailability;
             int value2 = _Gamemanager.balls[_Gamemanager._ballindex].freeballonwatchvideo;
 

@@ -236,6 +236,8 @@ public class GameOverGUIItemsManager : GUIItemsManager {
 					winnerImages[winnerImages.Length-1].gameObject.SetActive(true);
 					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[0].playerName,GameManager.instance.Players[1].playerName,p1Score,p2Score);
 				}
+
+				SendGogleAnalyticsEventOnGameOver();
 			}
 		}
 		else
@@ -511,21 +513,24 @@ public class GameOverGUIItemsManager : GUIItemsManager {
 					newHighScore[0].gameObject.SetActive(true);
 				}
 				
+				// The winner's name and score go first, then the loser's; on a tie player 0's go first.
 				if(p2Score < p1Score)
 				{
 					winnerImages[0].gameObject.SetActive(true);
+					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[0].playerName,GameManager.instance.Players[1].playerName,p1Score,p2Score);
 				}
 				else if(p2Score > p1Score)
 				{
 					winnerImages[1].gameObject.SetActive(true);
+					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[1].playerName,GameManager.instance.Players[0].playerName,p2Score,p1Score);
 				}
 				else
 				{
 					winnerImages[winnerImages.Length-1].gameObject.SetActive(true);
+					EventManager.instance.updateScoreForWinner(GameManager.instance.Players[0].playerName,GameManager.instance.Players[1].playerName,p1Score,p2Score);
 				}	
 
-				// Reported with player 0 first and an empty opponent, whoever won.
-				EventManager.instance.updateScoreForWinner(GameManager.instance.Players[0].playerName,string.Empty,p1Score,0);
+				SendGogleAnalyticsEventOnGameOver();
 
 			}
 		}

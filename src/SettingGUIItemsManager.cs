@@ -39,9 +39,9 @@ public class SettingGUIItemsManager : GUIItemsManager
 	{
 		Init();
 		
-		CheckRateApp();
-		
 		CustomStatus();
+		
+		CheckRateApp();
 		// Mic and opt-out controls exist only in the FreeWithAlphonso edition; every other edition
 		// hides all of them.
 		if(ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.FreeWithAlphonso)

@@ -73,9 +73,8 @@ public class ShopGUIItemsManager : GUIItemsManager {
 		
 		SetBallRemainingText(0,true);
 		
-		// Only highlights the first ball's button. Selectball is not called, so mSelectedBallIndex
-		// stays -1 until the player taps a ball.
-		balls[0].GetComponent<GUITexture>().texture = balls[0]._texSelectedState;
+		// Picks the first ball, so its unlock controls and an unlock tapped at once go by it.
+		Selectball(0);
 		availableCoins.GetComponent<GUIText>().text = _Gamemanager.Coins.ToString();
 	}
 	
@@ -426,8 +425,8 @@ public class ShopGUIItemsManager : GUIItemsManager {
 		// this check no longer fires.
 		if(_Gamemanager.balls[currentindex]._RequiredVideoToUnlock == _Gamemanager.balls[currentindex]._VideoWatched )
 		{
-			OnBallUnlocked();
 			_Gamemanager.balls[currentindex].isLocked = false;
+			OnBallUnlocked();
 			UpdateLockStatus();
 		}
 		// Trials are still added on the unlocking video. Example: 2 available plus 3 per video

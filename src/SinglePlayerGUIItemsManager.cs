@@ -70,7 +70,7 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 			}
 			else if(item.name == "ChangeBallButton")
 			{
-				GameManager.instance.UIballMovement.gameObject.GetComponent<Renderer>().material.mainTexture = GameManager.instance.balls[Random.Range(0,GameManager.instance.balls.Count-1)].ball3DTexture;
+				GameManager.instance.UIballMovement.gameObject.GetComponent<Renderer>().material.mainTexture = GameManager.instance.balls[Random.Range(0,GameManager.instance.balls.Count)].ball3DTexture;
 			}
 			else if(item.name == "VideoButtonForCoins")
 			{

@@ -24,9 +24,11 @@ public class UnlockedBallPopUP : GUIItemsManager
 	void OnDestroy()
 	{
 		_screenManager.userdata = string.Empty;
-		// Closing this pop-up also closes the object found by name in Start, so that object must
-		// exist or this call fails.
-		_WantToUnlock.GetComponent<ConfirmationPopUpGUIItemManager>().CallExit ();
+		// Closing this pop-up also closes the object found by name in Start, while it is still there.
+		if(_WantToUnlock != null)
+		{
+			_WantToUnlock.GetComponent<ConfirmationPopUpGUIItemManager>().CallExit ();
+		}
 	}
 
 }

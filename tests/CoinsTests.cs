@@ -134,6 +134,10 @@ public class CoinsTests {
 		Assert.False(ball.isLocked);
 		Assert.Equal(9, ball.ballavailability);
 		Assert.DoesNotContain("button UnlockBallButton", play.Show());
+
+		// The unlock was saved at once: a next start, with no quit between, has it.
+		new Play(play.Prefs).Do("wait 3");
+		Assert.False(GameManager.instance.balls[4].isLocked);
 	}
 
 	[Fact]
@@ -227,6 +231,9 @@ public class CoinsTests {
 		Assert.Equal(0, ball._VideoWatched);
 
 		JarClass.SetVideoAnswer("true");
+		play.Do("click VideoButtonForCoins", "wait 0.5");
+		Assert.Equal(50, GameManager.instance.Coins);
+		Assert.Equal(0, ball._VideoWatched);
 		play.Do("click VideoButton", "wait 0.5", "click VideoButton", "wait 0.5");
 		Assert.Equal(2, ball._VideoWatched);
 		Assert.Equal(6, ball.ballavailability);

@@ -253,11 +253,14 @@ public class MultiplayerTests {
 		Assert.Equal("HomeScreen", play.Screens()[0]);
 	}
 
-	[Fact]
-	public void TheOtherFinishingFirstIsComparedWhenTheGameEnds() {
+	/// <summary>The other's twelve strikes come before this device's game ends, or the last two after.</summary>
+	[Theory]
+	[InlineData(12)]
+	[InlineData(10)]
+	public void TheOtherFinishingFirstOrLastIsComparedWhenTheGameEnds(int strikesFirst) {
 		Play play = Start(Connect("Bluetooth").Do("peer NameReceiver Robin"));
 		Throw(play, AllPins);
-		Peer(play, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10);
+		Peer(play, Enumerable.Repeat(10, strikesFirst).ToArray());
 		WaitUntil(play, () => play.Screens().Contains("OtherPlayerLastDisplayScreen"));
 		// Ten more strikes, then a gutter ball: 290.
 		for (int b = 2; b <= 11; b++) {
@@ -265,6 +268,7 @@ public class MultiplayerTests {
 		}
 		Throw(play, string.Empty);
 		WaitUntil(play, () => play.Screens().Contains("GameOverMultiPlayerScreen"));
+		Peer(play, Enumerable.Repeat(10, 12 - strikesFirst).ToArray());
 		string card = play.Show();
 		Assert.Contains("text 1_t_10: 290", card);
 		Assert.Contains("text 2_t_10: 300", card);

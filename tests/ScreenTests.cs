@@ -115,6 +115,8 @@ public class ScreenTests {
 		play.Do("click RateApp", "wait 1");
 		Assert.Equal(coins + 50, GameManager.instance.Coins);
 		Assert.DoesNotContain("button RateApp", play.Show());
+		play.Do("click CancelButton", "wait 1", "click Setting", "wait 1");
+		Assert.DoesNotContain("button RateApp", play.Show());
 
 		play.Do("click PrivacyPolicy");
 		Assert.Equal(1, play.Count("OpenURL: http"));
