@@ -172,10 +172,6 @@ namespace Example {
 			shop.Unlocktext = shop._UnlockText.gameObject;
 			shop.BuyCoinstext = Text(screen, "BuyCoinsText", "Buy Coins").gameObject;
 			shop.VideoButtonText = Text(screen, "VideoButtonText", "Watch Video").gameObject;
-			// The screen opens on ball 1, unlocked: what OnBallUnlocked hides starts hidden.
-			foreach (Component item in new Component[] { shop.VideoAdsforFreeballs, shop._Gettrialtext, shop.unLockButton, shop._UnlockText, shop._RemainingVideos, shop._WatchedVideos, shop._WatchVideoInfoText[0], shop.__WatchVideoInfoTexture[0] }) {
-				item.gameObject.SetActive(false);
-			}
 		}
 
 		static void Records(ScreenManager main) {
