@@ -254,7 +254,7 @@ public class GameManager : MonoBehaviour {
 				}
 			}
 			
-			// In these build types, every ball is unlocked in memory on first run.
+			// In these build types, every ball is unlocked and stored unlocked on first run.
 			if (ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom 
                 || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.CustomWithQuit 
                 || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.FreeWithOutIAP) {
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour {
 					if(balls[i].isLocked)
 					{
 						balls[i].isLocked = false;
-						EventManager.instance.DataStorage ("ballLockflag" + i, "T", false);
+						EventManager.instance.DataStorage ("ballLockflag" + i, "F", false);
 					}
 					else
 					{
