@@ -23,10 +23,10 @@ public class BallController : MonoBehaviour {
 		}
 		// One pin hit in a frame sounds the single hit, more pins at once the multi hit.
 		if (miNewCollisions == 1) {
-			SoundManager.instatnce.BallAndPinSingleCollisionSound ();
+			SoundManager.instance.BallAndPinSingleCollisionSound ();
 		}
 		else if (miNewCollisions > 1) {
-			SoundManager.instatnce.BallAndPinMultiCollisionSound ();
+			SoundManager.instance.BallAndPinMultiCollisionSound ();
 		}
 	}
 	#endregion

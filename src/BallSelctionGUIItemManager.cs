@@ -266,7 +266,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 				//Send Analytics that game play started successfully 
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent, "Session_GamePlay_Success");
 				
-				SoundManager.instatnce.ClickSound();
+				SoundManager.instance.ClickSound();
 				switch (GameManager.instance.Game.gameType) {
 				
 				//Selected Ball informations are save and load Tap To Skip
@@ -280,7 +280,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 					// in the player's data.
 					GameManager.instance.Players[0].selectedBallIndexes = selectedBallIndexes;
 					_screenManager.LoadScreen("TapToSkipScreen");
-					SoundManager.instatnce.GamePlayBGMusicSound();
+					SoundManager.instance.GamePlayBGMusicSound();
 					break;
 				
 				case GameType.MultiPlayer:
@@ -297,7 +297,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 						GameManager.instance.Players[0].playerName = name;
 						GameManager.instance.Players[0].selectedBallIndexes = selectedBallIndexes;
 						_screenManager.LoadScreen("TapToSkipScreen");
-						SoundManager.instatnce.GamePlayBGMusicSound();
+						SoundManager.instance.GamePlayBGMusicSound();
 						break;
 
 						//Load 2 Player Game Mode
@@ -322,7 +322,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 							GameManager.instance.Players[1].playerName = name;
 							GameManager.instance.Players[1].selectedBallIndexes = selectedBallIndexes;
 							_screenManager.LoadScreen("TapToSkipScreen");
-							SoundManager.instatnce.GamePlayBGMusicSound();
+							SoundManager.instance.GamePlayBGMusicSound();
 							break;
 						}
 						
@@ -342,7 +342,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 						GameManager.instance.Players[0].playerName = name;
 						GameManager.instance.Players[0].selectedBallIndexes = selectedBallIndexes;
 						_screenManager.LoadScreen("TapToSkipScreen");
-						SoundManager.instatnce.GamePlayBGMusicSound();
+						SoundManager.instance.GamePlayBGMusicSound();
 						MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.SendCurrentPlayerName, name);
 						break;
 
@@ -359,7 +359,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 						GameManager.instance.Players[0].playerName = name;
 						GameManager.instance.Players[0].selectedBallIndexes = selectedBallIndexes;
 						_screenManager.LoadScreen("TapToSkipScreen");
-						SoundManager.instatnce.GamePlayBGMusicSound();
+						SoundManager.instance.GamePlayBGMusicSound();
 						MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.SendCurrentPlayerName, name);
 						break;
 					}
@@ -492,7 +492,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 		GameManager.instance._ballindex = selectedBallIndex;
 		if(locks[selectedBallIndex].gameObject.activeSelf)
 		{
-			SoundManager.instatnce.ErrorSound();
+			SoundManager.instance.ErrorSound();
 			switch(ExternalInterfaceHandler.Instance.BuildType)
 			{
 			case eEXTERNAL_Build_Type.Free:
@@ -513,7 +513,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 		else
 		{
 			
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			//Check if Ball is selected or not
 			
 			GUIItemButton ballButton= (GUIItemButton)selectedItem.GetComponent<GUIItemButton>();

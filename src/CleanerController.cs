@@ -123,7 +123,7 @@ public class CleanerController : MonoBehaviour {
 	#region Cleaning
 	IEnumerator Clean () {
 		mbCleaning = true;
-		SoundManager.instatnce.CleanerSound ();
+		SoundManager.instance.CleanerSound ();
 
 		if (meCleanerType == eCleanerType.PickAndClean) {
 			// The standing pins (from the shot's GetAvailablePins) are frozen upright and lifted.
@@ -147,7 +147,7 @@ public class CleanerController : MonoBehaviour {
 		List<Vector3> mvBarPosition = new List<Vector3> ();
 		mvBarPosition.Add (mvBarDefaultPosition + Vector3.down * _DropHeight);
 		yield return StartCoroutine (MoveTo (mBar, mvBarPosition, 0.3f));
-		SoundManager.instatnce.PinCleanerCollisionSound ();
+		SoundManager.instance.PinCleanerCollisionSound ();
 		yield return StartCoroutine (MoveTo (mBar, Offset (mvBarPosition, Vector3.forward * _SweepDistance), 0.6f));
 		ClearPins ();
 		mvBarPosition [0] = mvBarDefaultPosition;

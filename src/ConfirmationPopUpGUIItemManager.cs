@@ -72,7 +72,7 @@ public class ConfirmationPopUpGUIItemManager : GUIItemsManager {
     /// </summary>
     public override void OnSelectedEvent(GUIItem item) {
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled) {
-            SoundManager.instatnce.ClickSound();
+            SoundManager.instance.ClickSound();
             if (item.name == "YesButton") {
                 switch (confiramtionType) {
                     case ConfirmationType.Quit:

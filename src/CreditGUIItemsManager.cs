@@ -17,7 +17,7 @@ public class CreditGUIItemsManager : GUIItemsManager
 	{
 		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-            SoundManager.instatnce.ClickSound();
+            SoundManager.instance.ClickSound();
             if (item.name == "CancelButton")
             {
                 // The screen is chosen from userdata, which the caller sets before opening
@@ -62,7 +62,7 @@ public class CreditGUIItemsManager : GUIItemsManager
         }
         _screenManager.userdata = string.Empty;
         _screenManager.RemoveAllPersistantGameObjects();
-        SoundManager.instatnce.ClickSound();
+        SoundManager.instance.ClickSound();
     }
 
 

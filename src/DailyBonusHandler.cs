@@ -177,7 +177,7 @@ public class DailyBonusHandler : TimedBonusHandler
             {
                 SetTimerForAnimation();
                 ChangePos();
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 isFromHomePage = false;
             }
     }
@@ -198,32 +198,32 @@ public class DailyBonusHandler : TimedBonusHandler
                 // position in the _DailyBonus and UI arrays.
                 ClaimButtonClicked(0);
                 GameManager.instance.Coins += _DailyBonus[0].BonusValue;
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 break;
             case "DayTwoButton":
                 ClaimButtonClicked(1);
                 GameManager.instance.Coins += _DailyBonus[1].BonusValue;
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 break;
             case "DayThreeButton":
                 ClaimButtonClicked(2);
                 GameManager.instance.Coins += _DailyBonus[2].BonusValue;
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 break;
             case "DayFourButton":
                 ClaimButtonClicked(3);
                 GameManager.instance.Coins += _DailyBonus[3].BonusValue;
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 break;
             case "DayFiveButton":
                 ClaimButtonClicked(4);
                 GameManager.instance.Coins += _DailyBonus[4].BonusValue;
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 break;
             case "CloseButton":
                 SetTimerForAnimation();
                 ChangePos();
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 isFromHomePage = false;
                 break;
         }

@@ -475,7 +475,7 @@ public class GameManager : MonoBehaviour {
 	public void ResetData ()
     {
 
-        SoundManager.instatnce.UIBGMusicSound();
+        SoundManager.instance.UIBGMusicSound();
 
         foreach (AddPlayer p in addPlayer)
         {

@@ -327,7 +327,7 @@ public class GameOverGUIItemsManager : GUIItemsManager {
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
 			// Clicks are ignored unless the manager is Settled.
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 
 			if(item.name == "MenuButton" || item.name == "MiddleMenuButton")
 			{

@@ -131,13 +131,13 @@ public class GamePlayGUIItemsManager : GUIItemsManager {
                 break;
         }
         EventManager.instance.GamePauseTrigger();
-        SoundManager.instatnce.ClickSound();
+        SoundManager.instance.ClickSound();
     }
 
 
     public override void OnSelectedEvent(GUIItem item) {
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled) {
-            SoundManager.instatnce.ClickSound();
+            SoundManager.instance.ClickSound();
             if (item.name == "PauseButton") {
                 GameManager.instance.lastScreen = this.gameObject.name;
                 switch (GameManager.instance.Game.gameType) {

@@ -32,7 +32,7 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 	{
 		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			if(item.name == "Profun")
 			{
 			}
@@ -74,7 +74,7 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 		_screenManager.DisableInput();
 		GameObject quitScreen = Instantiate(quitScreenPrefab) as GameObject;
 		quitScreen.GetComponent<QuitScreenGUIItemsManager>().AddCallBack(_screenManager.EnableInput);
-		SoundManager.instatnce.ClickSound();
+		SoundManager.instance.ClickSound();
 	}
 
 	/// <summary>

@@ -37,7 +37,7 @@ public class HorozontalSlider : MonoBehaviour
 		switch (sliderType)
 		{
 		case SliderType.music:
-			slidervalue = SoundManager.instatnce.BGVolume;
+			slidervalue = SoundManager.instance.BGVolume;
 			currentButtonPos = base.transform.position;
 			// Maps the stored volume (0..1) onto the track. For example, left 0.2, right 0.8 and
 			// volume 0.5 give x = 0.5.
@@ -45,7 +45,7 @@ public class HorozontalSlider : MonoBehaviour
 			base.transform.position = currentButtonPos;
 			break;
 		case SliderType.sfx:
-			slidervalue = SoundManager.instatnce.FXVolume;
+			slidervalue = SoundManager.instance.FXVolume;
 			currentButtonPos = base.transform.position;
 			currentButtonPos.x = leftTexture.transform.position.x + slidervalue * (rightTexture.transform.position.x - leftTexture.transform.position.x);
 			base.transform.position = currentButtonPos;
@@ -64,7 +64,7 @@ public class HorozontalSlider : MonoBehaviour
 			touchActive = false;
 			// Releasing the mouse anywhere ends the drag and calls UpdateVolume(true). While
 			// dragging, it is called with false every frame.
-			SoundManager.instatnce.UpdateVolume(true);
+			SoundManager.instance.UpdateVolume(true);
 		}
 		if (touchActive && Input.GetMouseButton(0))
 		{
@@ -90,12 +90,12 @@ public class HorozontalSlider : MonoBehaviour
 			switch (sliderType)
 			{
 			case SliderType.music:
-				SoundManager.instatnce.BGVolume = slidervalue;
-				SoundManager.instatnce.UpdateVolume(false);
+				SoundManager.instance.BGVolume = slidervalue;
+				SoundManager.instance.UpdateVolume(false);
 				break;
 			case SliderType.sfx:
-				SoundManager.instatnce.FXVolume = slidervalue;
-				SoundManager.instatnce.UpdateVolume(false);
+				SoundManager.instance.FXVolume = slidervalue;
+				SoundManager.instance.UpdateVolume(false);
 				break;
 			}
 		}
@@ -106,12 +106,12 @@ public class HorozontalSlider : MonoBehaviour
 		switch (sliderType)
 		{
 		case SliderType.music:
-			SoundManager.instatnce.BGVolume = slidervalue;
-			SoundManager.instatnce.UpdateVolume(false);
+			SoundManager.instance.BGVolume = slidervalue;
+			SoundManager.instance.UpdateVolume(false);
 			break;
 		case SliderType.sfx:
-			SoundManager.instatnce.FXVolume = slidervalue;
-			SoundManager.instatnce.UpdateVolume(false);
+			SoundManager.instance.FXVolume = slidervalue;
+			SoundManager.instance.UpdateVolume(false);
 			break;
 		}
 	}

@@ -181,7 +181,7 @@ public class InputControl : MonoBehaviour
                 {
                     EveryPlayHandler.Instance.StartRecording();
                 }
-                SoundManager.instatnce.BallLaunchSound();
+                SoundManager.instance.BallLaunchSound();
                 GameManager.instance.screenManager.LoadScreen("EmptyScreen");
                 break;
             case InputState.CleanerProcess:
@@ -244,7 +244,7 @@ public class InputControl : MonoBehaviour
                             // The collider name must parse as an integer, or int.Parse throws.
                             // That number is the 1-based ball slot used when throwing.
                             selectedBallNumber = int.Parse (hit.collider.name);
-                            SoundManager.instatnce.ClickSound();
+                            SoundManager.instance.ClickSound();
                             GameManager.instance.gamePlayBall.GetComponent<Renderer>().enabled = true;
                             GameManager.instance.SelectBall(hit.transform.GetComponent<Renderer>().material.GetTexture("_MainTex"),selectedBallNumber - 1);
                         }
@@ -599,12 +599,12 @@ public class InputControl : MonoBehaviour
                             if (gamePlayBall.transform.position.z < 8)
                             {
                                 checkInGutter = true;
-                                SoundManager.instatnce.AudienceEffectSound(FrameState.None);
+                                SoundManager.instance.AudienceEffectSound(FrameState.None);
                             }
                             else
                             {
                                 checkInGutter = true;
-                                SoundManager.instatnce.AudienceEffectSound(FrameState.Normal);
+                                SoundManager.instance.AudienceEffectSound(FrameState.Normal);
                             }
                         }
                     }
@@ -635,7 +635,7 @@ public class InputControl : MonoBehaviour
                                 Destroy(bc);
                             }                         
                             GameManager.instance.ResetCollisionArray();
-                            SoundManager.instatnce.BallFallSound();
+                            SoundManager.instance.BallFallSound();
                         }
 					delayTime += Time.deltaTime;
 					if (delayTime > 1.5f) 

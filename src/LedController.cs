@@ -49,11 +49,11 @@ public class LedController : MonoBehaviour {
                 break;
             case FrameState.Spare:
                 currentOffset = spareOffset;
-                SoundManager.instatnce.AudienceEffectSound(FrameState.Spare);
+                SoundManager.instance.AudienceEffectSound(FrameState.Spare);
                 break;
             case FrameState.Strike:
                 currentOffset = strikeOffset;
-                SoundManager.instatnce.AudienceEffectSound(FrameState.Strike);
+                SoundManager.instance.AudienceEffectSound(FrameState.Strike);
                 break;
         }
     }

@@ -48,14 +48,14 @@ public class LocalScoreGUIItemsmanager : GUIItemsManager
 	public override void OnBackButton(string pString)
 	{
 		State = eGUI_ITEMS_MANAGER_STATE.Exiting;
-		SoundManager.instatnce.ClickSound();
+		SoundManager.instance.ClickSound();
 	}
 
 	public override void OnSelectedEvent(GUIItem item)
 	{
 		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			if (item.name == "CancelButton")
 			{
 				State = eGUI_ITEMS_MANAGER_STATE.Exiting;

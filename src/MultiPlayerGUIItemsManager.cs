@@ -18,7 +18,7 @@ public class MultiPlayerGUIItemsManager : GUIItemsManager
 	{
 		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			// Plays the click sound, then does nothing else.
 			if (item.name == "CashPlay")
 			{
@@ -89,7 +89,7 @@ public class MultiPlayerGUIItemsManager : GUIItemsManager
 		_screenManager.LoadScreen("HomeScreen");
 		// Same effect as the BackButton item, including the flag that skips exit cleanup.
 		clickedItemName = "BackButton";
-		SoundManager.instatnce.ClickSound();
+		SoundManager.instance.ClickSound();
 	}
 
 	public override void OnExitAnimationCompleted()

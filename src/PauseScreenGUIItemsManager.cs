@@ -173,7 +173,7 @@ public class PauseScreenGUIItemsManager : GUIItemsManager {
 
 		EventManager.instance.GameResumeTrigger();
 
-		SoundManager.instatnce.ClickSound();
+		SoundManager.instance.ClickSound();
 
 		GameManager.instance.OnFullAds(2);
 
@@ -187,7 +187,7 @@ public class PauseScreenGUIItemsManager : GUIItemsManager {
 		
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 
 			// Each check tests a different name, so one click runs at most one branch.
 			if(item.name == "MenuButton")

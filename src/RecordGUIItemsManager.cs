@@ -80,13 +80,13 @@ public class RecordGUIItemsManager : GUIItemsManager
 	}
 	
 	public override void OnBackButton(string pString)
-	{	_screenManager.LoadScreen("HomeScreen");	SoundManager.instatnce.ClickSound();}
+	{	_screenManager.LoadScreen("HomeScreen");	SoundManager.instance.ClickSound();}
 	
 	public override void OnSelectedEvent(GUIItem item)
 	{
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			// A null item is handled like the back button.
 			if(item == null)
 			{

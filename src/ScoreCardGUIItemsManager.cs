@@ -110,7 +110,7 @@ public class ScoreCardGUIItemsManager : GUIItemsManager {
 
     public override void OnSelectedEvent(GUIItem item) {
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled) {
-            SoundManager.instatnce.ClickSound();
+            SoundManager.instance.ClickSound();
             // Tap removes the replay and skips the cleaner. Back only skips the cleaner.
             if (item.name == "TapButton") {
                 InputControl.GetInstance().RemoveReplay();

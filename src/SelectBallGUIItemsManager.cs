@@ -129,7 +129,7 @@ public class SelectBallGUIItemsManager : GUIItemsManager {
                 break;
         }
         EventManager.instance.GamePauseTrigger();
-        SoundManager.instatnce.ClickSound();
+        SoundManager.instance.ClickSound();
     }
 
 
@@ -137,7 +137,7 @@ public class SelectBallGUIItemsManager : GUIItemsManager {
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled) {
             // Only the pause button plays the click sound on this screen.
             if (item.name == "PauseButton") {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 GameManager.instance.lastScreen = this.gameObject.name;
                 switch (GameManager.instance.Game.gameType) {
 

@@ -189,7 +189,7 @@ public class SettingGUIItemsManager : GUIItemsManager
 	{
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			if(item.name == "MicBtnOn")
 			{
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.MicStatus,"1",MicCallBack);
@@ -281,7 +281,7 @@ public class SettingGUIItemsManager : GUIItemsManager
       }
       _screenManager.userdata = string.Empty;
 	  _screenManager.RemoveAllPersistantGameObjects();
-	  SoundManager.instatnce.ClickSound();
+	  SoundManager.instance.ClickSound();
 	}
    /// <summary>
    /// The sliders appear only after the entry animation; the banner ad is turned off here.

@@ -161,7 +161,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 			_screenManager.userdata = string.Empty;
 		}
 		
-        SoundManager.instatnce.ClickSound();
+        SoundManager.instance.ClickSound();
 	}
 
 	public override void OnSelectedEvent(GUIItem item)
@@ -181,7 +181,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 					_screenManager.LoadScreen(_screenManager.userdata);
 					_screenManager.userdata = string.Empty;
 				}
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
             }
             else if(item.name == "UnlockBallButton")
             {
@@ -203,7 +203,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
                     UpdateLockStatus();
                     UpdateUICurrency();
                     
-                    SoundManager.instatnce.UnlockSound();
+                    SoundManager.instance.UnlockSound();
 					
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"Unlocks_Ball_"+_Gamemanager.balls[mSelectedBallIndex].weight+" lbs",null);
                 }
@@ -214,7 +214,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 					_Gamemanager.subSubScreenManager.LoadScreen("InsufficientCoinScreen");
 					_screenManager.DisableInput();
                 
-                    SoundManager.instatnce.ErrorSound();
+                    SoundManager.instance.ErrorSound();
                 }
             }
             // Add more Coins
@@ -223,38 +223,38 @@ public class ShopGUIItemsManager : GUIItemsManager {
 				_Gamemanager.screenManager.DisableInput();
 				_Gamemanager.subScreenManager.LoadScreen("BuyCoinsScreen");
 				
-				SoundManager.instatnce.ClickSound();
+				SoundManager.instance.ClickSound();
 			}
             // Selecting the appropriate Ball.
             else if(item.name == "BallCover 1")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 // Each "BallCover N" button selects ball index N-1.
                 Selectball(0);
             }
             else if(item.name == "BallCover 2")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(1);
             }
             else if(item.name == "BallCover 3")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(2);
             }
             else if(item.name == "BallCover 4")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(3);
             }
             else if(item.name == "BallCover 5")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(4);
             }
              else if(item.name == "BallCover 6")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 // BallCover 6 picks ball 6; while it is locked, it also opens WanttoUnlockballpopup
                 // for it and blocks input here.
                 Selectball(5);
@@ -266,32 +266,32 @@ public class ShopGUIItemsManager : GUIItemsManager {
             }
              else if(item.name == "BallCover 7")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(6);
             }
              else if(item.name == "BallCover 8")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(7);
             }
             else if(item.name == "BallCover 9")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(8);
             }
             else if(item.name == "BallCover 10")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(9);
             }
             else if(item.name == "BallCover 11")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(10);
             }
             else if(item.name == "BallCover 12")
             {
-                SoundManager.instatnce.ClickSound();
+                SoundManager.instance.ClickSound();
                 Selectball(11);
             }
 			else if(item.name == "VideoButtonForCoins")
@@ -388,7 +388,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 	public void UpdateUICurrency()
 	{
 		availableCoins.GetComponent<GUIText>().text = _Gamemanager.Coins.ToString();
-		SoundManager.instatnce.UnlockSound();
+		SoundManager.instance.UnlockSound();
 	}
     void VideoAdsCallBack(eEXTERNAL_REQ_TYPE reqType,string requestedId, string receivedStatus)
     {
@@ -405,7 +405,7 @@ public class ShopGUIItemsManager : GUIItemsManager {
 				// once.
 				_Gamemanager.Coins = _Gamemanager.Coins + 50;
             	availableCoins.GetComponent<GUIText>().text = _Gamemanager.Coins.ToString();
-                SoundManager.instatnce.UnlockSound();
+                SoundManager.instance.UnlockSound();
                 GameManager.instance.SaveBallDataandcoins();
 			}
 		}

@@ -23,7 +23,7 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 	{
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 			if(item.name == "Practice")
 			{
 				_screenManager.LoadScreen("BallSelection");//load the screen from the screenmanager
@@ -92,7 +92,7 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 	{
 		clickedItemName = "BackButton";
 		_screenManager.LoadScreen("HomeScreen");
-		SoundManager.instatnce.ClickSound();
+		SoundManager.instance.ClickSound();
 	}
 
 	/// <summary>

@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Plays all music and effects. Other scripts reach it through the static instatnce field.
+/// Plays all music and effects. Other scripts reach it through the static instance field.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-    public static SoundManager instatnce = null;
+    public static SoundManager instance = null;
     public AudioSource bgMusicController;
     public AudioSource audienceEffectController;
     public AudioSource cleanerSoundController;
@@ -55,7 +55,7 @@ public class SoundManager : MonoBehaviour
     void Awake()
     {
         // Set in Awake so other scripts' Start can already use it; the last instance to wake wins.
-        instatnce = this;
+        instance = this;
     }
 
     // Use this for initialization

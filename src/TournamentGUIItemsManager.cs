@@ -39,13 +39,13 @@ public class TournamentGUIItemsManager : GUIItemsManager {
 			// underneath.
 			State = eGUI_ITEMS_MANAGER_STATE.Exiting;
 			clickedButton = "CancelButton";
-			SoundManager.instatnce.ClickSound();
+			SoundManager.instance.ClickSound();
 		}
 		public override void OnSelectedEvent(GUIItem item)
 		{
 			if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 			{
-				SoundManager.instatnce.ClickSound();
+				SoundManager.instance.ClickSound();
 				if(item.name == "CancelButton")
 				{
 					State = eGUI_ITEMS_MANAGER_STATE.Exiting;

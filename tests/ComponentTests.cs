@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Sound, camera and the small components (issue 8), each as the GamePlay scene places it.
+/// Sound, camera and the small components, each as the GamePlay scene places it.
 /// </summary>
 public class ComponentTests {
 	#region Helpers
@@ -38,7 +38,7 @@ public class ComponentTests {
 	[Fact]
 	public void MenuMusicLoopsAndVolumesAreStoredThenApplied() {
 		Play first = Home();
-		SoundManager sound = SoundManager.instatnce;
+		SoundManager sound = SoundManager.instance;
 		Assert.Equal("UIMusic", sound.bgMusicController.clip.name);
 		Assert.True(sound.bgMusicController.loop && sound.bgMusicController.isPlaying);
 
@@ -53,7 +53,7 @@ public class ComponentTests {
 		first.Do("quit");
 
 		Play second = Home(first.Prefs);
-		sound = SoundManager.instatnce;
+		sound = SoundManager.instance;
 		Assert.Equal("UIMusic", sound.bgMusicController.clip.name);
 		Assert.True(sound.bgMusicController.loop && sound.bgMusicController.isPlaying);
 		Assert.Equal(0.3f, sound.bgMusicController.volume);
@@ -69,7 +69,7 @@ public class ComponentTests {
 	[Fact]
 	public void GameMusicStartsAtTheFirstClipAndNeverRepeatsTheOneJustPlayed() {
 		Play play = Practice();
-		SoundManager sound = SoundManager.instatnce;
+		SoundManager sound = SoundManager.instance;
 		Assert.Equal("GamePlay1", sound.bgMusicController.clip.name);
 		string last = "GamePlay1";
 		for (int i = 0; i < 2; i++) {
@@ -91,7 +91,7 @@ public class ComponentTests {
 	[Fact]
 	public void AShotPlaysLaunchThenRollThenFallThenTheCleanerOnce() {
 		Play play = Practice().Do("wait 3", "click 1", "wait 1", "drag Ball 0 250");
-		SoundManager sound = SoundManager.instatnce;
+		SoundManager sound = SoundManager.instance;
 		AudioSource ball = sound.ballSoundController, cleaner = sound.cleanerSoundController;
 		Assert.Equal("BallLaunch", ball.clip.name);
 		Assert.False(ball.loop);
@@ -117,7 +117,7 @@ public class ComponentTests {
 	public void ABallSwipedIntoTheGutterEarlyPlaysTheGutterAndTheCrowdGiggles() {
 		// Two long swipes to the right while the ball rolls push it over the lane's edge before z 8.
 		Play play = Practice().Do("wait 3", "click 1", "wait 1", "drag Ball 0 250", "drag Ball 4000 0", "drag Ball 4000 0");
-		SoundManager sound = SoundManager.instatnce;
+		SoundManager sound = SoundManager.instance;
 		for (int i = 0; i < 60 && sound.audienceEffectController.clip == null; i++) {
 			play.Do("wait 0.05");
 		}
@@ -132,7 +132,7 @@ public class ComponentTests {
 		LedController led = GameManager.instance.displayBoard;
 		// Every pin falls before the ball reaches the pit.
 		play.Do("knock 1 2 3 4 5 6 7 8 9 10", "wait 2.5");
-		Assert.Equal("CrowdStrike", SoundManager.instatnce.audienceEffectController.clip.name);
+		Assert.Equal("CrowdStrike", SoundManager.instance.audienceEffectController.clip.name);
 		Assert.Equal(led.strikeOffset, led.currentOffset);
 		// Every 1.5 s the board switches between the strike row and none.
 		float[] seen = new float[4];

@@ -29,7 +29,7 @@ public class LaunchTests {
 		Assert.False(GameManager.instance.tournaments[1].isAchived);
 		Assert.False(GameManager.instance.balls[4].isLocked);
 		Assert.True(GameManager.instance.balls[5].isLocked);
-		Assert.Equal(0.25f, SoundManager.instatnce.bgMusicController.volume);
+		Assert.Equal(0.25f, SoundManager.instance.bgMusicController.volume);
 		Assert.Contains("HomeScreen", second.Screens());
 	}
 }

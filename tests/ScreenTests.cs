@@ -63,7 +63,7 @@ public class ScreenTests {
 	[Fact]
 	public void SettingsFromHomeStoreEachChoiceAndCancelReturnsHome() {
 		Play play = Home().Do("click Setting", "wait 1");
-		SoundManager sound = SoundManager.instatnce;
+		SoundManager sound = SoundManager.instance;
 		float music = sound.BGVolume, fx = sound.FXVolume;
 		play.Do("drag MusicSlider -200 0", "drag FXSlider -100 0");
 		Assert.True(sound.BGVolume < music);
