@@ -516,7 +516,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 			SoundManager.instance.ClickSound();
 			//Check if Ball is selected or not
 			
-			GUIItemButton ballButton= (GUIItemButton)selectedItem.GetComponent<GUIItemButton>();
+			GUIItemButton ballButton= selectedItem.GetComponent<GUIItemButton>();
 			// There is no selected flag. A ball counts as selected when its normal texture is its
 			// current selected texture.
 			if(ballButton._texNormalState == ballButton._texSelectedState)
@@ -835,7 +835,7 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 		// Keeps at most one info bar alive at a time.
 		if(_refballinfobar == null)
 		{
-			_refballinfobar = (GameObject)Instantiate (_ballinfobar);
+			_refballinfobar = Instantiate (_ballinfobar);
 		}
 	}
 	void OnWifi()

@@ -87,7 +87,7 @@ public class CleanerController : MonoBehaviour {
 			// InputControl.SelectReplayCameraTransform has placed the replay camera and made
 			// the replay ball; PinReplay moves the replay pins through their samples.
 			mReplayBall = GameObject.Find (mReplay._ReplayBall.name + "(Clone)");
-			mPinReplay = (GameObject)Instantiate (mReplay._ReplayPin);
+			mPinReplay = Instantiate (mReplay._ReplayPin);
 			int miCounter = 0;
 			float mfSwitchTime = 0;
 			// The ball steps through its samples at the rate PinReplay steps the pins.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
 
 #region GameManager class
 public class GameManager : MonoBehaviour {
@@ -538,7 +537,7 @@ public class GameManager : MonoBehaviour {
 			
 			// The ball's mass comes from the weight of the ball the current player selected, so
 			// heavier balls move differently under the physics engine.
-			gamePlayBall.GetComponent<Rigidbody> ().mass = (float) balls [CurrentPlayer.selectedBallIndexes [ballIndex]].weight;
+			gamePlayBall.GetComponent<Rigidbody> ().mass = balls [CurrentPlayer.selectedBallIndexes [ballIndex]].weight;
 			UpdateScore (CurrentPlayer, true);
 		}
 

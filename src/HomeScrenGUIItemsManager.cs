@@ -19,8 +19,7 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 			{
 				// Each prefab keeps its own authored position but is spawned with identity
 				// rotation.
-				bg = Instantiate(objectPrefabArray[i], objectPrefabArray[i].transform.position, Quaternion.identity) 
-																												as GameObject;
+				bg = Instantiate(objectPrefabArray[i], objectPrefabArray[i].transform.position, Quaternion.identity);
 
 				_screenManager.AddPersistantObject(bg);
 				_screenManager._PersistantObjectState = "BackGround";
@@ -72,7 +71,7 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 	public override void OnBackButton(string pString)
 	{
 		_screenManager.DisableInput();
-		GameObject quitScreen = Instantiate(quitScreenPrefab) as GameObject;
+		GameObject quitScreen = Instantiate(quitScreenPrefab);
 		quitScreen.GetComponent<QuitScreenGUIItemsManager>().AddCallBack(_screenManager.EnableInput);
 		SoundManager.instance.ClickSound();
 	}

@@ -72,7 +72,7 @@ public class HorozontalSlider : MonoBehaviour
 			{
 				// Dividing by Screen.width turns pixels into the same 0..1 units as the track
 				// ends.
-				currentButtonPos.x = Input.mousePosition.x / (float)Screen.width;
+				currentButtonPos.x = Input.mousePosition.x / Screen.width;
 				if (currentButtonPos.x >= rightTexture.transform.position.x)
 				{
 					currentButtonPos.x = rightTexture.transform.position.x;

@@ -437,8 +437,7 @@ public class InputControl : MonoBehaviour
             case InputState.Throw:
                 // Adds a BallController for the flight if the ball has none. It is destroyed again
                 // at the start of the end-of-shot delay.
-                BallController tempBallCotroller = gamePlayBall.GetComponent<BallController>();
-                if (tempBallCotroller == null) {
+                if (gamePlayBall.GetComponent<BallController>() == null) {
                     gamePlayBall.AddComponent<BallController> ();
                 }
                 throwDir = (gamePlayBall.transform.position - startPositionInWorld).normalized;
@@ -685,7 +684,7 @@ public class InputControl : MonoBehaviour
 								tempPin.GetComponent<Rigidbody>().isKinematic = true;
 								tempPin.GetComponent<Rigidbody>().useGravity=false;
 							}
-							mReplayCamera =  (GameObject)Instantiate (		_Replay._ReplayCamera);
+							mReplayCamera =  Instantiate (		_Replay._ReplayCamera);
 							SelectReplayCameraTransform();
 							cleanerController.Init(eCleanerType.Replay,CleanerCallBack);
 						}
@@ -834,7 +833,7 @@ public class InputControl : MonoBehaviour
                 // is used up.
                 _CurrentList.RemoveAt(mSelectedTrnsfrmIndex);
 
-                mReplayBall = (GameObject)Instantiate(_Replay._ReplayBall);
+                mReplayBall = Instantiate(_Replay._ReplayBall);
                     _Replay._ReplayCount++;
 
                 }
@@ -850,7 +849,7 @@ public class InputControl : MonoBehaviour
 
     void ReplayCameraGeneration()
     {
-        mReplayCamera = (GameObject)Instantiate(_Replay._ReplayCamera);
+        mReplayCamera = Instantiate(_Replay._ReplayCamera);
     }
 
     public void RemoveReplay()

@@ -102,7 +102,7 @@ public class ScreenManager : MonoBehaviour
 		{
 			if(_Screens[i].name == screenName)
 			{
-				GameObject screen = Instantiate(_Screens[i]) as GameObject;
+				GameObject screen = Instantiate(_Screens[i]);
 				screen.name = screenName;
 				mcurGUIItemsManager = screen.GetComponent<GUIItemsManager>();
 				mcurGUIItemsManager._screenManager = this;

@@ -127,8 +127,7 @@ public class TimedBonusHandler : MonoBehaviour
             return 0;
         }
 
-        string date = strLastSavedDate;
-        DateTime oldDate = System.Convert.ToDateTime(date);
+        DateTime oldDate = System.Convert.ToDateTime(strLastSavedDate);
         DateTime currDate = System.DateTime.Now;
         TimeSpan difference = currDate.Subtract(oldDate);
 

@@ -97,7 +97,7 @@ public class TrophyGUIItemsManager : GUIItemsManager
 				// z is the distance from the camera for ScreenToWorldPoint. The first burst is at
 				// screen centre and later ones are at random offsets.
 				lastPosition.z = .5f;
-					GameObject go = Instantiate(celebParticlePrefab, GameManager.instance.mainCamera.GetComponent<Camera>().ScreenToWorldPoint(lastPosition), Quaternion.identity) as GameObject;
+					GameObject go = Instantiate(celebParticlePrefab, GameManager.instance.mainCamera.GetComponent<Camera>().ScreenToWorldPoint(lastPosition), Quaternion.identity);
 					go.transform.parent = GameManager.instance.mainCamera.transform;
 						// Integer Range excludes its upper bound, and insideUnitCircle is within
 						// -1..1. So x lands up to 249*factor either side of centre.
