@@ -710,8 +710,8 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 				// TempBallused holds the net uses spent on this screen. The stored availability is
 				// not changed here.
 				GameManager.instance.balls[pBallnumber-1].TempBallused = GameManager.instance.balls [pBallnumber - 1].TempBallused + pfreeballs;
-				int temp = GameManager.instance.balls[pBallnumber-1].ballavailability + GameManager.instance.balls [pBallnumber - 1].TempBallused;
-				_Remainingballinfo[pBallnumber-4].text = temp.ToString();
+				int remainingCount = GameManager.instance.balls[pBallnumber-1].ballavailability + GameManager.instance.balls [pBallnumber - 1].TempBallused;
+				_Remainingballinfo[pBallnumber-4].text = remainingCount.ToString();
 			}
 		}
 	}
@@ -782,11 +782,11 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 	public void UpdateTextandTexture()
 	{
 		SetTrialCountBgAndText ();
-		int ballnumber = GameManager.instance._ballindex;
+		int ballIndex = GameManager.instance._ballindex;
 		// The texture is swapped only when the ball is now unlocked or has uses left.
-		if((GameManager.instance.balls[ballnumber].isLocked == false) || (GameManager.instance.balls[ballnumber].ballavailability >0))
+		if((GameManager.instance.balls[ballIndex].isLocked == false) || (GameManager.instance.balls[ballIndex].ballavailability >0))
 		{
-			SwapSelecLockedTexture(ballnumber);
+			SwapSelecLockedTexture(ballIndex);
 		}
 	}
 
@@ -818,14 +818,14 @@ public class BallSelctionGUIItemManager : GUIItemsManager
 			Destroy(_refballinfobar);
 		}
 	}
-	void CheckBallUnlockCondition(int pballNumber)
+	void CheckBallUnlockCondition(int pballIndex)
 	{
-		GameManager.instance.balls [pballNumber]._VideoWatched++;
+		GameManager.instance.balls [pballIndex]._VideoWatched++;
 		// The count rises by exactly one per call, so this equality unlocks the ball once, on the
 		// required video.
-		if(GameManager.instance.balls[pballNumber]._VideoWatched == GameManager.instance.balls[pballNumber]._RequiredVideoToUnlock)
+		if(GameManager.instance.balls[pballIndex]._VideoWatched == GameManager.instance.balls[pballIndex]._RequiredVideoToUnlock)
 		{
-			GameManager.instance.balls[pballNumber].isLocked = false;
+			GameManager.instance.balls[pballIndex].isLocked = false;
 		}
 		UpdateTextandTexture();
 	}

@@ -186,7 +186,7 @@ public class ConfirmationPopUpGUIItemManager : GUIItemsManager {
                             // Payload is heading and subheading joined by an underscore, e.g. "A"
                             // and "B" give "A_B". Only WiFi and BlueTooth send it to the other
                             // device.
-                            string mineRequest = _Gamemanager.sessionForceQuitHeading + "_" + _Gamemanager.sessionForceQuitSubHeading;
+                            string quitRequest = _Gamemanager.sessionForceQuitHeading + "_" + _Gamemanager.sessionForceQuitSubHeading;
 
                             switch (_Gamemanager.Game.gameSubType) {
 
@@ -195,10 +195,10 @@ public class ConfirmationPopUpGUIItemManager : GUIItemsManager {
                                 case GameSubType.CashPlay:
                                     break;
                                 case GameSubType.WiFi:
-                                    MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.QuitGameSession, mineRequest, null);
+                                    MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.QuitGameSession, quitRequest, null);
                                     break;
                                 case GameSubType.BlueTooth:
-                                    MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.QuitGameSession, mineRequest, null);
+                                    MultiplayerCommunicator.Instance.SendRequest(eMULTIPLAYER_REQ_TYPE.QuitGameSession, quitRequest, null);
                                     break;
                             }
                             break;

@@ -16,7 +16,7 @@ public class DailyBonusHandler : TimedBonusHandler
     public EventSystem _EventSystem;
     public Color _TextColorOnDisable;
     public Color _ClaimedBGcolor;
-    Color TempColor;
+    Color DefaultColor;
 
     public Image FadeImage;
     public Image ClaimImage;
@@ -33,7 +33,7 @@ public class DailyBonusHandler : TimedBonusHandler
     {
         // The first button's starting text colour serves as the colour for active days and is
         // restored when a day becomes available again.
-        TempColor = _ButtonText[0].gameObject.GetComponent<Text>().color;
+        DefaultColor = _ButtonText[0].gameObject.GetComponent<Text>().color;
     }
 
     void OnEnable()
@@ -256,8 +256,8 @@ public class DailyBonusHandler : TimedBonusHandler
                             _TimetTextt[i].text = string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
                         }
                         _ButtonText[i].text = "Claim";
-                       DayHeading[i].gameObject.GetComponent<Text>().color = TempColor;
-                        _Button[i].GetComponent<Image>().color = TempColor;
+                       DayHeading[i].gameObject.GetComponent<Text>().color = DefaultColor;
+                        _Button[i].GetComponent<Image>().color = DefaultColor;
                         _ClaimValue[i].gameObject.SetActive(true);
                         _ClaimValue[i].text = _DailyBonus[i].BonusValue.ToString();
                         _BoxBG[i].sprite = ClaimImage.sprite;
@@ -296,7 +296,7 @@ public class DailyBonusHandler : TimedBonusHandler
                         _AvailableInfo[i].text = "Available In";
                         _ButtonText[i].text = "Locked";
                         DayHeading[i].gameObject.GetComponent<Text>().color = _TextColorOnDisable;
-                        _Button[i].GetComponent<Image>().color = TempColor;
+                        _Button[i].GetComponent<Image>().color = DefaultColor;
                         _ClaimValue[i].gameObject.SetActive(false);
                         _BoxBG[i].sprite = FadeImage.sprite;
                         break;
@@ -314,7 +314,7 @@ public class DailyBonusHandler : TimedBonusHandler
                         }
                         _ButtonText[i].text = "Locked";
                         DayHeading[i].gameObject.GetComponent<Text>().color = _TextColorOnDisable;
-                        _Button[i].GetComponent<Image>().color = TempColor;
+                        _Button[i].GetComponent<Image>().color = DefaultColor;
                         _ClaimValue[i].gameObject.SetActive(false);
                         _BoxBG[i].sprite = FadeImage.sprite;
                         break;
@@ -337,17 +337,17 @@ public class DailyBonusHandler : TimedBonusHandler
     /// </summary>
     void SetTimerForAnimation()
     {
-        bool isTrue = false;
+        bool isAnyAvailable = false;
         for (int i = 0; i < _DailyBonus.Length; ++i)
         {
             if (_DailyBonus[i].BonusStatus == DailyBonusStatus.Available)
             {
-                isTrue = true;
+                isAnyAvailable = true;
             }
         }
 
         // _isClaimed is true only when no day is Available.
-        if (isTrue)
+        if (isAnyAvailable)
         {
             GameManager.instance._isClaimed = false;
         }

@@ -152,9 +152,9 @@ public class InputControl : MonoBehaviour
                 gamePlayBall.GetComponent<Rigidbody>().isKinematic = false;
                 gamePlayBall.GetComponent<Rigidbody>().useGravity = true;
                 gamePlayBall.GetComponent<Rigidbody>().angularDrag = defaultAngularDrag;
-                int temp1 = GameManager.instance.CurrentPlayer.selectedBallIndexes[0];
-                int temp2 = GameManager.instance.CurrentPlayer.selectedBallIndexes[1];
-                int temp3 = GameManager.instance.CurrentPlayer.selectedBallIndexes[2];
+                int firstBallIndex = GameManager.instance.CurrentPlayer.selectedBallIndexes[0];
+                int secondBallIndex = GameManager.instance.CurrentPlayer.selectedBallIndexes[1];
+                int thirdBallIndex = GameManager.instance.CurrentPlayer.selectedBallIndexes[2];
                 // selectedBallNumber is 1-based. The chosen ball moves to slot 0 and the other two
                 // keep their order. For example, [a,b,c] with ball 3 becomes [c,a,b].
                 switch (selectedBallNumber - 1)
@@ -163,14 +163,14 @@ public class InputControl : MonoBehaviour
                         break;
 
                     case 1:
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[0] = temp2;
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[1] = temp1;
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[2] = temp3;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[0] = secondBallIndex;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[1] = firstBallIndex;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[2] = thirdBallIndex;
                         break;
                     case 2:
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[0] = temp3;
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[1] = temp1;
-                        GameManager.instance.CurrentPlayer.selectedBallIndexes[2] = temp2;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[0] = thirdBallIndex;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[1] = firstBallIndex;
+                        GameManager.instance.CurrentPlayer.selectedBallIndexes[2] = secondBallIndex;
                         break;
                     default:
                         break;
@@ -569,9 +569,9 @@ public class InputControl : MonoBehaviour
                         // units/s of sideways velocity, capped at 1.
                         startPos = userCamera.GetComponent<Camera>().ScreenPointToRay(startPos).GetPoint(1);
                         endPos = userCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition).GetPoint(1);
-                        float tempval = ((startPos - endPos).magnitude / 4f) * 0.75f;
-                        tempval = (tempval > 1f) ? 1f : tempval;
-                        shift = (tempval) * direction;
+                        float swipeSpeed = ((startPos - endPos).magnitude / 4f) * 0.75f;
+                        swipeSpeed = (swipeSpeed > 1f) ? 1f : swipeSpeed;
+                        shift = (swipeSpeed) * direction;
                             
                         if (shift > 0) {
                             temp = gamePlayBall.GetComponent<Rigidbody>().velocity;

@@ -7,7 +7,7 @@ public class LedController : MonoBehaviour {
     public float currentOffset;
     public GameObject _GoStrikePopup;
     private float timer = 0;
-    private Vector2 temp;
+    private Vector2 textureOffset;
     private bool isOnflag = false;
 
     public ScreenManager subScreenManager;
@@ -27,9 +27,9 @@ public class LedController : MonoBehaviour {
         {
             isOnflag = isOnflag ? false : true; 
             timer = 0;
-            temp = mat.GetTextureOffset("_MainTex");
-            temp.y = isOnflag ? currentOffset : noneOffset;
-            mat.SetTextureOffset("_MainTex", temp);
+            textureOffset = mat.GetTextureOffset("_MainTex");
+            textureOffset.y = isOnflag ? currentOffset : noneOffset;
+            mat.SetTextureOffset("_MainTex", textureOffset);
         }
     }
 

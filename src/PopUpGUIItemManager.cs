@@ -46,14 +46,14 @@ public class PopUpGUIItemManager : GUIItemsManager {
 			break;
 		case ScreenType.OtherPlayerScore:
 			// Reads Players[1], so at least two players must exist.
-			string name  = GameManager.instance.Players[1].playerName;
+			string playerName  = GameManager.instance.Players[1].playerName;
 			int frame = GameManager.instance.Players [1].frame;
 			
-			if (name.Length > 0)
+			if (playerName.Length > 0)
 			{
 				// Shows at most the first three characters, so "Samantha" becomes "Sam" and "Al"
 				// stays "Al".
-				displayText.GetComponent<GUIText>().text = GameManager.instance.Players[1].playerName.Substring(0, name.Length >= 3 ? 3 : name.Length);
+				displayText.GetComponent<GUIText>().text = GameManager.instance.Players[1].playerName.Substring(0, playerName.Length >= 3 ? 3 : playerName.Length);
 			}
 			// When shotNumber is 0, the frame before frame is shown.
 			switch (GameManager.instance.Players [1].shotNumber)

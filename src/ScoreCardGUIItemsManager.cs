@@ -95,9 +95,9 @@ public class ScoreCardGUIItemsManager : GUIItemsManager {
 
         // Shows at most three characters, e.g. "Bowler" becomes "Bow". An empty name leaves the
         // label as it is.
-        int x = GameManager.instance.CurrentPlayer.playerName.Length;
-        if (x > 0) {
-            playerNames[0].GetComponent<GUIText>().text = GameManager.instance.CurrentPlayer.playerName.Substring(0, (x >= 3) ? 3 : x);
+        int nameLength = GameManager.instance.CurrentPlayer.playerName.Length;
+        if (nameLength > 0) {
+            playerNames[0].GetComponent<GUIText>().text = GameManager.instance.CurrentPlayer.playerName.Substring(0, (nameLength >= 3) ? 3 : nameLength);
         }
     }
     void Start() {

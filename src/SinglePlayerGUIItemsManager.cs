@@ -30,9 +30,9 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 				GameManager.instance.Game.gameType = GameType.SinglePlayer;
 				GameManager.instance.Game.gameSubType = GameSubType.Practice;
 				GameManager.instance.Players.Clear();
-				AddPlayer tempaddplayer = new AddPlayer();
-				tempaddplayer.init();
-				GameManager.instance.Players.Add(tempaddplayer);
+				AddPlayer addPlayer = new AddPlayer();
+				addPlayer.init();
+				GameManager.instance.Players.Add(addPlayer);
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"SinglePlayer_Practice_Start",null);
 			}
 			else if(item.name == "Exhibition")
@@ -42,9 +42,9 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 				GameManager.instance.Game.gameType = GameType.SinglePlayer;
 				GameManager.instance.Game.gameSubType = GameSubType.Exhibition;
 				GameManager.instance.Players.Clear();
-				AddPlayer tempaddplayer = new AddPlayer();
-				tempaddplayer.init();
-				GameManager.instance.Players.Add(tempaddplayer);
+				AddPlayer addPlayer = new AddPlayer();
+				addPlayer.init();
+				GameManager.instance.Players.Add(addPlayer);
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsEvent,"SinglePlayer_ExhibitionEntered_Start",null);
 			}
 			else if(item.name == "Tournament")
@@ -59,9 +59,9 @@ public class SinglePlayerGUIItemsManager : GUIItemsManager
 				// The tournament screen writes Players[0].targetScore, so this player must exist
 				// before a challenge is picked.
 				GameManager.instance.Players.Clear();
-				AddPlayer tempaddplayer = new AddPlayer();
-				tempaddplayer.init();
-				GameManager.instance.Players.Add(tempaddplayer);
+				AddPlayer addPlayer = new AddPlayer();
+				addPlayer.init();
+				GameManager.instance.Players.Add(addPlayer);
 			}
 			else if(item.name == "BackButton")
 			{

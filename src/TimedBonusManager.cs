@@ -62,10 +62,10 @@ public class TimedBonusHandler : MonoBehaviour
             {
                 case DailyBonusStatus.Available:
                     {
-                        float tTime = CheckBonusEligibility();
+                        float ElapsedTime = CheckBonusEligibility();
                         // An available slot counts down to 2*BonusTime, when CheckBonusEligibility
                         // resets progress.
-                        RemainingTimeToUnlock = 2 * BonusTime - tTime;
+                        RemainingTimeToUnlock = 2 * BonusTime - ElapsedTime;
                         timeSpan = System.TimeSpan.FromSeconds(RemainingTimeToUnlock);
                     }
                     break;
@@ -107,10 +107,10 @@ public class TimedBonusHandler : MonoBehaviour
 
             strResult = "true_" + _ClaimId;
             _DailyBonus[_ClaimId].BonusStatus = DailyBonusStatus.Claimed;
-            // On the last slot, LastUnlock equals _ClaimId. The slot just claimed is set back to
+            // On the last slot, NextUnlock equals _ClaimId. The slot just claimed is set back to
             // NextToUnlLock and becomes claimable again after BonusTime.
-            int LastUnlock = (_ClaimId + 1) >= _DailyBonus.Length ? _ClaimId : (_ClaimId + 1);
-            _DailyBonus[LastUnlock].BonusStatus = DailyBonusStatus.NextToUnlLock;
+            int NextUnlock = (_ClaimId + 1) >= _DailyBonus.Length ? _ClaimId : (_ClaimId + 1);
+            _DailyBonus[NextUnlock].BonusStatus = DailyBonusStatus.NextToUnlLock;
             CheckBonusEligibility();
             SaveData();
         }
